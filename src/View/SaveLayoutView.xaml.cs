@@ -1,0 +1,196 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using CDSystem.Chart.ViewModel;
+using CDSystem.Database.DbOperation;
+using CDSystem.Main.ViewManager;
+using CDSystem.Chart.Interfaces;
+using CDSystem.Parameter;
+
+namespace CDSystem.Chart.View
+{
+    /// <summary>
+    /// SaveLayoutView.xaml 的交互逻辑
+    /// </summary>
+    public partial class SaveLayoutView :ICustomizeView,IChartLayout
+    {
+        private readonly ObservableCollection<SaveLayoutViewModel> lstringes = new ObservableCollection<SaveLayoutViewModel>();
+        private CustomizeViewWindow ownWindow;
+        private ChartConfigViewModel model;
+        private IDataModelChange _dataChange;
+        private bool isSaveLayout =false;
+        public SaveLayoutView()
+        {
+            InitializeComponent();
+        }
+
+
+        /// <summary>
+        /// 绑定都好相关的控件
+        /// </summary>
+        public SaveLayoutView(CustomizeViewWindow window,ResultViewModel _model,IDataModelChange dataChange):this()
+        {
+            model = _model.ConfigViewModels;
+            ownWindow = window;
+            _dataChange = dataChange;
+            // Refresh runs before the saved name is looked up, because the lookup searches the
+            // list that Refresh fills.
+            Refresh();
+            if (string.IsNullOrEmpty(model.ConfigName))return;
+            // Matching is by display name, not Id; entries with a duplicate name never reach the
+            // list, so the first stored layout with that name is the one selected.
+            var result = lstringes.ToList().Find(w => w.Text == model.ConfigName);
+            if (result != null)
+            {
+                result.IsSelected = true;
+            }
+        }
+
+        /// <summary>
+        /// 保存当前布局 点击事件
+        /// </summary>
+        private void SaveCurrentLayoutClick(object sender, RoutedEventArgs e)
+        {
+            if (ownWindow == null) return;
+        }
+
+        #region private method
+        private void Refresh()
+        {
+            lstringes.Clear();
+            // Each handler loads only while its radio button is checked, so calling all three
+            // still runs exactly one query, the one for the current filter.
+            rbAllConfig_Click(null, null);
+            rbGlobal_Click(null, null);
+            rbPerson_Click(null, null);
+        }
+        #endregion
+
+        #region ICustomizeView Members
+        public void Save(ChartConfigViewModel vmodel)
+        {
+            // Nothing is applied when the list is empty or nothing is selected.
+            if (lstringes.Count == 0) return;
+            var serializeText = lstringes.ToList().Find(w=>w.IsSelected);
+            if (serializeText == null) return;
+            // Reapplying the layout already in use is skipped, unless it was just overwritten, so
+            // an overwrite of the current layout still reloads the chart.
+            if (serializeText.Text == vmodel.ConfigName&&!isSaveLayout) return;
+            var serializeModel = CurveConfigBll.GetCurveConfig(serializeText.Id);
+            // The stored XML becomes a new ChartConfigViewModel; the name is taken from the
+            // database row, not from the XML.
+            var chartModel = CommandViewModel.SerializeUnits.DeSerializeXml<ChartConfigViewModel>(serializeModel.Config);
+            
+            chartModel.ConfigName = serializeModel.ConfigName;
+            _dataChange.RefreshConfig(chartModel);
+            IsChangeSaveLayout = true;
+            // The overwrite flag is cleared once a load happens, so a later Save of the same
+            // layout is skipped again.
+            isSaveLayout = false;
+        }
+        #endregion
+
+        #region IChartLayout Members
+
+        public bool IsChangeSaveLayout { get; set; }
+        #endregion
+        
+        /// <summary>
+        /// 绑定ListBox
+        /// </summary>
+        private void BindingListBox(List<CurveConfig> configs)
+        {
+            // A null or empty result leaves the list and its selection unchanged, so after Clear
+            // in Refresh an empty query leaves the list empty.
+            if (configs == null||configs.Count ==0) return;
+            SaveLayoutViewModel selected = null;
+            foreach (var cc in configs)
+            {                
+                // Rows with no name are shown as "layout(P)" so they can still be listed; this
+                // also writes the name back onto the fetched object.
+                if (string.IsNullOrEmpty(cc.ConfigName)) cc.ConfigName = "layout(P)";
+                var lay = new SaveLayoutViewModel
+                {
+                    Text = cc.ConfigName,
+                    Id = cc.Id
+                };
+                // Names are kept unique in the list; a later row with the same name as an earlier
+                // one is dropped, with its Id.
+                if (!lstringes.ToList().Exists(w => w.Text == cc.ConfigName))
+                {
+                    lstringes.Add(lay);
+                }                 
+            }
+            abcTexts.ItemsSource = lstringes;
+            // selected is never assigned in this loop, so the first entry is always the one
+            // selected.
+            if (selected != null) selected.IsSelected = true;
+            else abcTexts.SelectedIndex = 0;
+        }
+
+        /// <summary>
+        /// 查看全部方案
+        /// </summary>
+        private void rbAllConfig_Click(object sender, RoutedEventArgs e)
+        {
+            if(rbAllConfig.IsChecked == true)
+            {
+                var datas = CurveConfigBll.GetAllConfig();
+                BindingListBox(datas);
+            }
+        }
+
+        /// <summary>
+        /// 查看全局配置文件
+        /// </summary>
+        private void rbGlobal_Click(object sender, RoutedEventArgs e)
+        {
+            if(rbGlobal.IsChecked==true)
+            {                
+                var datas = CurveConfigBll.GetGlobalCurveConfig();
+                BindingListBox(datas);
+            }
+        }
+
+        /// <summary>
+        /// 查看个人配置文件
+        /// </summary>
+        private void rbPerson_Click(object sender, RoutedEventArgs e)
+        {
+            if(rbPerson.IsChecked == true)
+            {                
+                var datas = CurveConfigBll.GetPersonCurveConfig();
+                BindingListBox(datas);
+            }
+        }
+
+        /// <summary>
+        /// 删除当前选择的布局
+        /// </summary>
+        private void deleteSelectedLayout_Click(object sender, RoutedEventArgs e)
+        {
+            if (lstringes.Count == 0) return;
+            var serializeIndex = lstringes.Where(w => w.IsSelected).FirstOrDefault();
+            if (serializeIndex == null) return;
+            // The row is deleted in the database before it leaves the list; the list is not
+            // reloaded.
+            CurveConfigBll.DeleteCurveConfig(serializeIndex.Id);
+            lstringes.Remove(serializeIndex);
+        }
+
+        private void useSelectedLayout_Click(object sender, RoutedEventArgs e)
+        {
+            var item = lstringes.Where(w => w.IsSelected).FirstOrDefault();
+            if (item == null) return;
+            var id = item.Id;
+            // Marks that the selected layout now holds the current model, so Save reloads it even
+            // if its name matches the current ConfigName.
+            isSaveLayout = true;
+            // Overwrites the stored XML of the selected row with the model as it was when this
+            // view was built.
+            CurveConfigBll.UpdateCurveConfigById(id,CommandViewModel.SerializeUnits.SerializeXml(model));
+        }
+    }
+}
