@@ -14,7 +14,6 @@ namespace CDSystem.Chart.NavigatorContextMenu {
     using System.IO;
     using Microsoft.Research.DynamicDataDisplay.Navigation;
     using CDSystem.Chart.ViewModel;
-    using Microsoft.Research.DynamicDataDisplay.Common;
     using Microsoft.Research.DynamicDataDisplay.Charts.Shapes;
     using Delta.Windows.Shared;
     using CDSystem.Parameter;

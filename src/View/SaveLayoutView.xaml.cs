@@ -6,6 +6,7 @@ using System.Windows.Controls;
 using CDSystem.Chart.ViewModel;
 using CDSystem.Database.DbOperation;
 using CDSystem.Main.ViewManager;
+using CommandViewModel = CDSystem.Main.ViewManager.CommandViewModel;
 using CDSystem.Chart.Interfaces;
 using CDSystem.Parameter;
 

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Xml.Serialization;
 using CDSystem.Parameter;
 using CDSystem.Main.ViewManager;
+using CommandViewModel = CDSystem.Main.ViewManager.CommandViewModel;
 
 namespace CDSystem.Chart.ViewModel
 {

@@ -6,13 +6,9 @@ using Microsoft.Research.DynamicDataDisplay.Charts;
 using Microsoft.Research.DynamicDataDisplay;
 using System.Windows.Threading;
 using CDSystem.Chart.Model;
-using Microsoft.Research.DynamicDataDisplay.PointMarkers;
 using Microsoft.Research.DynamicDataDisplay.DataSources;
-using Microsoft.Research.DynamicDataDisplay.Filters;
 using Microsoft.Research.DynamicDataDisplay.Charts.Navigation;
 using CDSystem.Core;
-using Delta.Tools.Wpf;
-using Microsoft.Research.DynamicDataDisplay.Charts.LineGraphs;
 
 namespace CDSystem.Chart.ViewModel
 {
