@@ -55,6 +55,18 @@ namespace CDSystem.Chart.View
         private void SaveCurrentLayoutClick(object sender, RoutedEventArgs e)
         {
             if (ownWindow == null) return;
+            var saveAsWindow = new SaveAsViewWindow();
+            saveAsWindow.Owner = ownWindow;
+            Delta.Windows.Shared.SkinStorage.SetVisualStyle(saveAsWindow, CDSystem.Core.XamlHeper.ThemeStyle);
+            if (saveAsWindow.ShowDialog() != true) return;
+            CurveConfigBll.AddCurveConfig(new CurveConfig
+            {
+                ConfigName = saveAsWindow.LayoutName,
+                IsGlobal = saveAsWindow.IsGlobal,
+                IsDefault = saveAsWindow.IsDefault,
+                Config = CommandViewModel.SerializeUnits.SerializeXml(model)
+            });
+            Refresh();
         }
 
         #region private method
