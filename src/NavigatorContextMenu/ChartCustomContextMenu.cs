@@ -534,6 +534,8 @@ namespace CDSystem.Chart.NavigatorContextMenu {
             plotter.ContextMenu = contextMenu;
             plotter.ContextMenu.Opened += new RoutedEventHandler(ContextMenu_Opened);
             plotter.PreviewMouseRightButtonDown += plotter_PreviewMouseRightButtonDown;
+            plotter.PreviewMouseRightButtonUp += plotter_PreviewMouseRightButtonUp;
+            plotter.PreviewMouseLeftButtonDown += plotter_PreviewMouseLeftButtonDown;
             plotter.MouseDown += Plotter_MouseDown;
             plotter.ContextMenu.Closed += new RoutedEventHandler(ContextMenu_Closed);
         }
