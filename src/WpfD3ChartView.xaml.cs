@@ -106,10 +106,8 @@ namespace CDSystem.Chart
             {
                 foreach (var ct in injects)
                 {
-                    // First throws if no config item matches the tag, so every InjectedPlotter
-                    // must carry the CurveName of an existing item. The null check on the next
-                    // line never filters anything.
-                    var item = newModel.ConfigModels.First(w => ct.Tag != null && w.CurveName == ct.Tag.ToString());
+                    // An InjectedPlotter whose curve has left ConfigModels matches no item and is skipped.
+                    var item = newModel.ConfigModels.FirstOrDefault(w => ct.Tag != null && w.CurveName == ct.Tag.ToString());
                     if (item != null && item.IsVisiable)
                     {
                         var lines = ct.Children.OfType<LineGraph>().ToList();

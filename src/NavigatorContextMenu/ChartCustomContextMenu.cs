@@ -267,10 +267,8 @@ namespace CDSystem.Chart.NavigatorContextMenu {
             CroppedBitmap cb = new CroppedBitmap(bmp, int32Rect);
             bool fileExisted = File.Exists(filePath);
             using (FileStream outStream = new FileStream(filePath, FileMode.Create, FileAccess.Write)) {
-                // The extension is matched without its dot and is case-sensitive. For example,
-                // "chart.PNG" gives "PNG", which GetEncoderByExtension rejects with an
-                // ArgumentException.
-                string ext = System.IO.Path.GetExtension(filePath).TrimStart('.');
+                // The extension is matched without its dot and in lower case, so "chart.PNG" gives "png".
+                string ext = System.IO.Path.GetExtension(filePath).TrimStart('.').ToLowerInvariant();
                 BitmapEncoder encoder = GetEncoderByExtension(ext);
                 encoder.Frames.Add(BitmapFrame.Create(cb, null, new BitmapMetadata(ext.Trim('.')), null));
                 encoder.Save(outStream);
@@ -405,9 +403,7 @@ namespace CDSystem.Chart.NavigatorContextMenu {
                 else {
                     item.LegendItemVisiable = true;
                 }
-                // IsCheckVisiable is flipped for every curve rather than set from check, so it
-                // stays correct only if all curves start out in the same state.
-                item.IsCheckVisiable = !item.IsCheckVisiable;
+                item.IsCheckVisiable = check;
             }            
             // The "current curve" and "all curves" items are visible only while filtering is on.
             displayAllMarItem.Visibility = displayCurrentMarItem.Visibility = check ? Visibility.Visible : Visibility.Collapsed;
