@@ -28,16 +28,49 @@ namespace CDSystem.Chart.View
             DataContext = cmodel;
             vm = cmodel;
            _dataChange = dataChange;
+            // The Min and Max boxes show the fixed limits of the basis in use.
+            switch (vm.BaseOnUnit)
+            {
+                case AxialXTypeEnum.Time:
+                    xminDoubleUpDown.Value = vm.X0minValue;
+                    xmaxDoubleUpDown.Value = vm.X0maxValue;
+                    break;
+                case AxialXTypeEnum.Volume:
+                    xminDoubleUpDown.Value = vm.X1minValue;
+                    xmaxDoubleUpDown.Value = vm.X1maxValue;
+                    break;
+                case AxialXTypeEnum.ColumnVolume:
+                    xminDoubleUpDown.Value = vm.X2minValue;
+                    xmaxDoubleUpDown.Value = vm.X2maxValue;
+                    break;
+            }
         }
 
         #region ICustomizeView Members
 
         public void Save(ChartConfigViewModel vmodel)
         {
-            // Only the auto flag and the unit base are copied; the Min and Max boxes are not bound
-            // to the model.
+            // The auto flag and the unit base are copied, and the Min and Max boxes become the
+            // fixed limits of the basis chosen on this tab.
             vmodel.IsXAuto = vm.IsXAuto;
             vmodel.BaseOnUnit = vm.BaseOnUnit;           
+            double min = xminDoubleUpDown.Value.GetValueOrDefault();
+            double max = xmaxDoubleUpDown.Value.GetValueOrDefault();
+            switch (vm.BaseOnUnit)
+            {
+                case AxialXTypeEnum.Time:
+                    vmodel.X0minValue = min;
+                    vmodel.X0maxValue = max;
+                    break;
+                case AxialXTypeEnum.Volume:
+                    vmodel.X1minValue = min;
+                    vmodel.X1maxValue = max;
+                    break;
+                case AxialXTypeEnum.ColumnVolume:
+                    vmodel.X2minValue = min;
+                    vmodel.X2maxValue = max;
+                    break;
+            }
             // The axis values are exchanged before the restriction is added, so the restriction is
             // built on the exchanged axis.
             _dataChange.ExchangeXaxisValue();
