@@ -317,6 +317,12 @@ namespace CDSystem.Chart
             _rmodel.ConfigViewModels.BaseOnUnit = defaultModel.BaseOnUnit;
             _rmodel.ConfigViewModels.ConfigName = defaultModel.ConfigName;
             _rmodel.ConfigViewModels.IsXAuto = defaultModel.IsXAuto;
+            _rmodel.ConfigViewModels.X0minValue = defaultModel.X0minValue;
+            _rmodel.ConfigViewModels.X0maxValue = defaultModel.X0maxValue;
+            _rmodel.ConfigViewModels.X1minValue = defaultModel.X1minValue;
+            _rmodel.ConfigViewModels.X1maxValue = defaultModel.X1maxValue;
+            _rmodel.ConfigViewModels.X2minValue = defaultModel.X2minValue;
+            _rmodel.ConfigViewModels.X2maxValue = defaultModel.X2maxValue;
             foreach(var m in defaultModel.ConfigModels)
             {
                var t= _rmodel.ConfigViewModels.ConfigModels.ToList().Find(w => w.CurveName == m.CurveName);
@@ -350,6 +356,11 @@ namespace CDSystem.Chart
             _rmodel.ConfigViewModels.IsChromaName = defaultModel.IsChromaName;
             _rmodel.ConfigViewModels.IsResultName = defaultModel.IsResultName;
             _rmodel.ConfigViewModels.IsCurveName = defaultModel.IsCurveName;
+            // The layout's X basis, X range and Y ranges are applied as the X and Y axis tabs apply theirs.
+            ExchangeXaxisValue();
+            AddXAxisRestriction();
+            foreach (var m in _rmodel.ConfigViewModels.ConfigModels)
+                ScaleYAutoAxis(m.CurveName);
         }
 
         public bool NotifyDataModelChange(ResultViewModel rmodel)

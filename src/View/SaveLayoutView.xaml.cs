@@ -59,6 +59,8 @@ namespace CDSystem.Chart.View
             saveAsWindow.Owner = ownWindow;
             Delta.Windows.Shared.SkinStorage.SetVisualStyle(saveAsWindow, CDSystem.Core.XamlHeper.ThemeStyle);
             if (saveAsWindow.ShowDialog() != true) return;
+            // The layout just saved becomes the layout in use, so Refresh selects it and OK keeps it.
+            model.ConfigName = saveAsWindow.LayoutName;
             CurveConfigBll.AddCurveConfig(new CurveConfig
             {
                 ConfigName = saveAsWindow.LayoutName,
@@ -115,8 +117,8 @@ namespace CDSystem.Chart.View
         /// </summary>
         private void BindingListBox(List<CurveConfig> configs)
         {
-            // A null or empty result leaves the list and its selection unchanged, so after Clear
-            // in Refresh an empty query leaves the list empty.
+            // Each filter lists only its own layouts, so a null or empty result leaves the list empty.
+            lstringes.Clear();
             if (configs == null||configs.Count ==0) return;
             SaveLayoutViewModel selected = null;
             foreach (var cc in configs)
@@ -134,11 +136,11 @@ namespace CDSystem.Chart.View
                 if (!lstringes.ToList().Exists(w => w.Text == cc.ConfigName))
                 {
                     lstringes.Add(lay);
+                    if (lay.Text == model.ConfigName) selected = lay;
                 }                 
             }
             abcTexts.ItemsSource = lstringes;
-            // selected is never assigned in this loop, so the first entry is always the one
-            // selected.
+            // The layout in use is selected; when it is not listed, the first entry is.
             if (selected != null) selected.IsSelected = true;
             else abcTexts.SelectedIndex = 0;
         }
