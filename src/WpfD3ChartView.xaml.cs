@@ -385,6 +385,7 @@ namespace CDSystem.Chart
             this.chartPlotter.Children.RemoveAll<LineGraph>();
             this.chartPlotter.Children.RemoveAll<MarkerLineGraph>();
             this.chartPlotter.Children.RemoveAll<PositionalViewportUIContainer>();
+            this.chartPlotter.Children.RemoveAll<VerticalLineMark>();
             // The handler is attached to each new model. DetachEvent removes it only from the
             // current one, so it must be called before a model is replaced, or the old handlers
             // stay subscribed.

@@ -1,5 +1,7 @@
 using CDSystem.Chart.Interfaces;
 using CDSystem.Chart.ViewModel;
+using CDSystem.Core;
+using CDSystem.Core.Services;
 using CDSystem.Database.DbOperation;
 using CDSystem.Driver.Core.Interface;
 using CDSystem.Main.ViewManager.CommandViewModel;
@@ -466,12 +468,20 @@ namespace CDSystem.Chart.Implements
 
         public void AddRunlog(string curveName, int xposition, string logtext)
         {
+            // As in the history plotter: placed at a fixed Y scale of 50, and the chart draws it.
+            Data.DataViewModels.Runlogs.CurveName = curveName;
+            Data.DataViewModels.Runlogs.TextValues.Add(new ValueTextViewModel() { X0 = xposition, LogText = logtext, Yscale = 50 });
         }
 
 
 
         public void Save(string fileName)
         {
+            // Written where and as the history plotter writes it (fileName.xml in the current
+            // project's Data folder), so Open reads it back.
+            string path = Path.Combine(FolderBLL.GetDescription(IoC.Get<IProjectService>().CurrentProjectPath), "Data");
+            if (!Directory.Exists(path)) Directory.CreateDirectory(path);
+            SerializeUnits.Serialize<ResultViewModel>(Data, path + @"\" + fileName + ".xml");
         }
 
         public ResultViewModel Open(string fileName)
