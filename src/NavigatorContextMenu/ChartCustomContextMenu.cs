@@ -712,7 +712,7 @@ namespace CDSystem.Chart.NavigatorContextMenu {
             Point currentPosition = e.GetPosition(plot);
             // Element menus are only built when the button is released at the same point where it
             // was pressed, so a right-drag does not open the menu.
-            if (mousePos == currentPosition) {
+            if (mousePos == e.GetPosition(((Plotter)plot).CentralGrid)) {
                 // Every visual under the point is collected, not just the topmost one, so stacked
                 // chart elements can each contribute menu items.
                 hitResults.Clear();
@@ -783,9 +783,10 @@ namespace CDSystem.Chart.NavigatorContextMenu {
         /// <param name="e"></param>
         void plotter_PreviewMouseRightButtonDown(object sender, MouseButtonEventArgs e) {
             Plotter2D plot = sender as Plotter2D;
-            // The position is stored in plotter coordinates. It is used both for the same-point
-            // check on release and for placing the vertical marker.
-            mousePos = e.GetPosition(plot);
+            // The position is stored in CentralGrid coordinates, which the viewport transform maps
+            // to data coordinates. It is used both for the same-point check on release and for
+            // placing the vertical marker.
+            mousePos = e.GetPosition(((Plotter)plot).CentralGrid);
         }
         List<DependencyObject> hitResults = new List<DependencyObject>();
 
