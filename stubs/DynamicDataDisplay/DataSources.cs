@@ -21,7 +21,8 @@ namespace Microsoft.Research.DynamicDataDisplay.DataSources
 
     /// <summary>
     /// Wraps a collection (the very instance given) and maps its items to points through the
-    /// mapping set last. Graphs redraw on RaiseDataChanged, Clear and a new mapping.
+    /// mapping set last. Graphs redraw on RaiseDataChanged, Clear, a new mapping and any change of
+    /// the wrapped collection.
     /// </summary>
     public class ObservableDataSource<T> : IPointDataSource
     {
@@ -37,6 +38,7 @@ namespace Microsoft.Research.DynamicDataDisplay.DataSources
         public ObservableDataSource(ObservableCollection<T> collection)
         {
             Collection = collection;
+            collection.CollectionChanged += (s, e) => RaiseDataChanged();
         }
 
         public ObservableCollection<T> Collection { get; }

@@ -221,7 +221,7 @@ namespace Microsoft.Research.DynamicDataDisplay.Charts.Shapes
     /// <summary>
     /// A vertical line at Value that the mouse can drag. After each move, EndIndex is the index of
     /// the point of PointSource.VisiblePoints nearest to the line, Y that point's value, and
-    /// MarkerPositionChanged is raised (when there is a PointSource). The range shows X2..Value
+    /// MarkerPositionChanged is raised (when there is a PointSource). Other changes keep EndIndex. The range shows X2..Value
     /// while IsSetExpanded; the arrow points at the nearest point while IsArrowVisiable.
     /// </summary>
     public class DraggableVerticalMark : FrameworkElement, IPlotterElement
@@ -261,11 +261,11 @@ namespace Microsoft.Research.DynamicDataDisplay.Charts.Shapes
             set { SetValue(ValueProperty, value); }
         }
 
-        /// <summary>The graph whose points the mark reads.</summary>
+        /// <summary>The graph whose points the mark reads; EndIndex keeps naming the same sample.</summary>
         public LineGraph PointSource
         {
             get { return _pointSource; }
-            set { _pointSource = value; Update(); }
+            set { _pointSource = value; Update(false); }
         }
 
         /// <summary>The line's X.</summary>
@@ -275,7 +275,7 @@ namespace Microsoft.Research.DynamicDataDisplay.Charts.Shapes
         public double X2
         {
             get { return _x2; }
-            set { _x2 = value; Update(); }
+            set { _x2 = value; Update(false); }
         }
 
         /// <summary>The Y of the point nearest to the line.</summary>
@@ -318,7 +318,7 @@ namespace Microsoft.Research.DynamicDataDisplay.Charts.Shapes
         void IPlotterElement.OnPlotterAttached(Plotter plotter)
         {
             _plotter = (Plotter2D)plotter;
-            Update();
+            Update(false);
         }
 
         void IPlotterElement.OnPlotterDetaching(Plotter plotter)
@@ -329,19 +329,22 @@ namespace Microsoft.Research.DynamicDataDisplay.Charts.Shapes
         /// <summary>After a move the nearest point is found again; with a PointSource the move is announced.</summary>
         private void OnValueChanged()
         {
-            Update();
+            Update(true);
             if (_pointSource != null)
             {
                 MarkerPositionChanged?.Invoke(this, EventArgs.Empty);
             }
         }
 
-        /// <summary>Finds the nearest point to the line and moves the range and the arrow.</summary>
-        private void Update()
+        /// <summary>
+        /// Finds the nearest point to the line (after a move), reads Y at EndIndex, and moves the
+        /// range and the arrow.
+        /// </summary>
+        private void Update(bool findNearest)
         {
             var points = _pointSource?.VisiblePoints;
             _arrow.Position = null;
-            if (points != null && points.Count > 0)
+            if (points != null && findNearest && points.Count > 0)
             {
                 int nearest = 0;
                 for (int i = 1; i < points.Count; i++)
@@ -352,8 +355,11 @@ namespace Microsoft.Research.DynamicDataDisplay.Charts.Shapes
                     }
                 }
                 EndIndex = nearest;
-                Y = points[nearest].Y;
-                _arrow.Position = points[nearest];
+            }
+            if (points != null && EndIndex < points.Count)
+            {
+                Y = points[EndIndex].Y;
+                _arrow.Position = points[EndIndex];
             }
             _arrow.Source = _pointSource;
             _arrow.InvalidateVisual();
