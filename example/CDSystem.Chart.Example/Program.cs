@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using CDSystem.Chart.Implements;
 using CDSystem.Chart.Interfaces;
-using CDSystem.Chart.ViewModel;
 using CDSystem.Core;
 using CDSystem.Core.Services;
 using CDSystem.Database.DbOperation;
@@ -43,7 +42,6 @@ namespace CDSystem.Chart.Example
             new DetectorSimulator(new[] { SignalEnum.UV, SignalEnum.pH1 }).Start();
 
             var history = new HistoryChartPlotter(historyView);
-            history.Data = new ResultViewModel();
             var uv = Curve(SignalEnum.UV, "mAU", Brushes.Blue);
             var conductivity = Curve(SignalEnum.CO2, "mS/cm", Brushes.Brown);
             for (int i = 0; i <= 600; i++)
@@ -55,6 +53,8 @@ namespace CDSystem.Chart.Example
             history.AddLineCurve(uv);
             history.AddLineCurve(conductivity);
             history.AddRunlog(uv.CurveName, 5, "Inject: sample loop");
+            // The result is complete: handing it to the chart draws it with X and Y ranges taken from its data.
+            history.Data = history.Data;
             history.Save("example");
 
             var grid = new Grid();
@@ -63,7 +63,10 @@ namespace CDSystem.Chart.Example
             Grid.SetRow(historyView, 1);
             grid.Children.Add(realtimeView);
             grid.Children.Add(historyView);
-            app.Run(new Window { Title = "CDSystem.Chart example", Width = 1000, Height = 800, Content = grid });
+            var window = new Window { Title = "CDSystem.Chart example", Width = 1000, Height = 800, Content = grid };
+            // The run ends as a host ends it: the buffered samples are stored, then the backup file is closed.
+            window.Closed += (s, e) => { realtime.SaveLastData(); realtime.DisposeFileStream(); };
+            app.Run(window);
         }
 
         private static CurveParameter Curve(SignalEnum signal, string unit, Brush brush)
