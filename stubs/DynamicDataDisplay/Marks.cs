@@ -221,8 +221,9 @@ namespace Microsoft.Research.DynamicDataDisplay.Charts.Shapes
     /// <summary>
     /// A vertical line at Value that the mouse can drag. After each move, EndIndex is the index of
     /// the point of PointSource.VisiblePoints nearest to the line, Y that point's value, and
-    /// MarkerPositionChanged is raised (when there is a PointSource). Other changes keep EndIndex. The range shows X2..Value
-    /// while IsSetExpanded; the arrow points at the nearest point while IsArrowVisiable.
+    /// MarkerPositionChanged is raised (when there is a PointSource); other changes keep EndIndex.
+    /// The range shows X2..Value while IsSetExpanded; the arrow points at the EndIndex point while
+    /// IsArrowVisiable.
     /// </summary>
     public class DraggableVerticalMark : FrameworkElement, IPlotterElement
     {
