@@ -157,26 +157,28 @@ namespace CDSystem.Chart.Implements
             List<SignalItem> markluteitems = new List<SignalItem>();
             // Returns null, not an empty list, when the signal has no buffer.
             if (!GlobalSensorData.SignalDatasDic.ContainsKey(signalName)) return null;
-            // Reads only the number of items present at the start. Items that arrive during the
-            // loop are left for the next call.
+            // Reads at most the number of items present at the start. Items that arrive during the
+            // loop are left for the next call; the loop ends early when the save thread took them.
+            // The coordinates are locals, because the save thread computes its own at the same time.
             int count = GlobalSensorData.SignalDatasDic[signalName].Count;
             for (int i = 0; i < count; i++)
             {
-                SignalData driverdata = GlobalSensorData.SignalDatasDic[signalName].Take();
-                _xTime = PauseManager.Convert2MinuteX(driverdata.DateTime);
-                _xVolume = SystemParam.GetVolumeByTime(_xTime);
+                SignalData driverdata;
+                if (!GlobalSensorData.SignalDatasDic[signalName].TryTake(out driverdata)) break;
+                double xTime = PauseManager.Convert2MinuteX(driverdata.DateTime);
+                double xVolume = SystemParam.GetVolumeByTime(xTime);
                 // Column volume is the volume since the last change divided by the column volume,
                 // plus the CV at that change. For example, 12 mL since the change on a 4 mL column
                 // with a CV of 1 at the change gives 12/4+1 = 4 CV. A ColumnVolume of 0 gives
                 // infinity.
-                _xCV = Math.Abs((_xVolume - SystemParam.VolumeBeforeChange)) / SystemParam.BaseOnItem.ColumnVolume + SystemParam.CvBeforeChange;
-                if (SystemParam.TotalRunTime < _xTime) SystemParam.TotalRunTime = _xTime;
-                if (SystemParam.TotalVolume < _xVolume) SystemParam.TotalVolume = _xVolume;
+                double xCV = Math.Abs((xVolume - SystemParam.VolumeBeforeChange)) / SystemParam.BaseOnItem.ColumnVolume + SystemParam.CvBeforeChange;
+                if (SystemParam.TotalRunTime < xTime) SystemParam.TotalRunTime = xTime;
+                if (SystemParam.TotalVolume < xVolume) SystemParam.TotalVolume = xVolume;
                 SignalItem item = new SignalItem()
                 {
-                    Time = (float)_xTime,
-                    CV = (float)_xCV,
-                    Volume = (float)_xVolume,
+                    Time = (float)xTime,
+                    CV = (float)xCV,
+                    Volume = (float)xVolume,
                     Kind = (int)signalName,
                 };
                 // Channel and method names are text signals. Every other kind must convert to a
@@ -260,7 +262,8 @@ namespace CDSystem.Chart.Implements
                     for (int i = 0; i < count; i++)
                     {
                         //进行数据来源
-                        SignalData driverdata = item.Value.Take();
+                        SignalData driverdata;
+                        if (!item.Value.TryTake(out driverdata)) break;
                         _xTime = PauseManager.Convert2MinuteX(driverdata.DateTime);
                         _xVolume = SystemParam.GetVolumeByTime(_xTime);
                         _xCV = Math.Abs((_xVolume - SystemParam.VolumeBeforeChange)) / SystemParam.BaseOnItem.ColumnVolume + SystemParam.CvBeforeChange;
@@ -295,7 +298,7 @@ namespace CDSystem.Chart.Implements
                         GlobalSensorData.BlockingData.Enqueue(items);
                         Thread.Sleep(1);
                     }
-                    _saveBuffer.AddRange(temp);
+                    lock (_saveBuffer) _saveBuffer.AddRange(temp);
                     // Batches database writes to at most one every 5 seconds. Whatever is left in
                     // the buffer waits for SaveLastData to be called from outside.
                     if (_stopWatch.ElapsedMilliseconds > 5000)
@@ -311,29 +314,33 @@ namespace CDSystem.Chart.Implements
         /// </summary>
         public void SaveLastData()
         {
-            // An empty buffer produces no database call and no file write.
-            if (_saveBuffer.Count == 0) return;
-            // The database write comes first. A failure writing to the file is only logged, and
-            // the buffer is cleared anyway, so it is never retried.
-            CurveBll.GetInstance().CurveAppend(_saveBuffer);
-            try
+            // The buffer is locked, because the save thread adds to it while a host may call this.
+            lock (_saveBuffer)
             {
-                if (_sw != null)
+                // An empty buffer produces no database call and no file write.
+                if (_saveBuffer.Count == 0) return;
+                // The database write comes first. A failure writing to the file is only logged, and
+                // the buffer is cleared anyway, so it is never retried.
+                CurveBll.GetInstance().CurveAppend(_saveBuffer);
+                try
                 {
-                    foreach (var it in _saveBuffer)
+                    if (_sw != null)
                     {
-                        // Each line is the item text followed by the current inject time, volume
-                        // and CV, comma-joined with the current culture's number format.
-                        string tempp = String.Join(",", it.ToString(), injectTime.ToString(), InjectVolume.ToString(), InjectCV.ToString());
-                        _sw.WriteLine(tempp);
+                        foreach (var it in _saveBuffer)
+                        {
+                            // Each line is the item text followed by the current inject time, volume
+                            // and CV, comma-joined with the current culture's number format.
+                            string tempp = String.Join(",", it.ToString(), injectTime.ToString(), InjectVolume.ToString(), InjectCV.ToString());
+                            _sw.WriteLine(tempp);
+                        }
                     }
                 }
+                catch (Exception ex)
+                {
+                    logger.Error(ex.Message);
+                }
+                _saveBuffer.Clear();
             }
-            catch (Exception ex)
-            {
-                logger.Error(ex.Message);
-            }
-            _saveBuffer.Clear();
         }
 
         /// <summary>
@@ -341,7 +348,7 @@ namespace CDSystem.Chart.Implements
         /// </summary>
         public void ClearSaveList()
         {
-            _saveBuffer.Clear();
+            lock (_saveBuffer) _saveBuffer.Clear();
         }
 
         /// <summary>
