@@ -303,6 +303,7 @@ namespace CDSystem.Chart
         public void DetachEvent()
         {
             if (newModel != null) newModel.ConfigModels.CollectionChanged -= LegendItems_CollectionChanged;
+            if (newModel != null) newModel.PropertyChanged -= NewModel_PropertyChanged;
             if (dataModel != null) dataModel.Texts.CollectionChanged -= Texts_CollectionChanged;
             if (dataModel != null) dataModel.Runlogs.TextValues.CollectionChanged -= RunLogs_CollectionChanged;
         }
@@ -386,9 +387,9 @@ namespace CDSystem.Chart
             this.chartPlotter.Children.RemoveAll<MarkerLineGraph>();
             this.chartPlotter.Children.RemoveAll<PositionalViewportUIContainer>();
             this.chartPlotter.Children.RemoveAll<VerticalLineMark>();
-            // The handler is attached to each new model. DetachEvent removes it only from the
-            // current one, so it must be called before a model is replaced, or the old handlers
-            // stay subscribed.
+            // The handlers leave the previous model before they are attached to the new one, so
+            // an old model no longer drives this view.
+            DetachEvent();
             cmodel.ConfigModels.CollectionChanged += LegendItems_CollectionChanged;
             this.chartPlotter.Children.RemoveAll<ChartCustomContextMenu>();
             this.chartPlotter.Children.RemoveAll<VerticalRange>();
@@ -1154,13 +1155,16 @@ namespace CDSystem.Chart
                        
                         break;
                     }
-                // Reset clears only line graphs and child plotter contents. The injected plotters
-                // themselves stay attached to the main plotter.
+                // Reset clears the line graphs and detaches the injected plotters, as a new
+                // result does.
                 case NotifyCollectionChangedAction.Reset:
                     {
                         foreach (var temp in staticGraphes)
                             if (temp.Plotter != null)
+                            {
                                 temp.Plotter.Children.Clear();
+                                chartPlotter.Children.Remove(temp.Plotter);
+                            }
                         chartPlotter.Children.RemoveAll<LineGraph>();
                         staticGraphes.Clear();
                         break;
@@ -1197,34 +1201,36 @@ namespace CDSystem.Chart
             }
             // The filled region is drawn only on the graph whose description matches both
             // drawingCurve and the selected item. drawingCurve is set in
-            // DrawingEclipseDotLine(pmodel), so Pdata alone is not enough to draw.
-            if (Pdata != null)
+            // DrawingEclipseDotLine(pmodel), so Pdata alone is not enough to draw: without
+            // drawingCurve or a selected item the fill is skipped.
+            if (Pdata != null && drawingCurve != null && newModel.SelectedItem != null)
             {
                 if ((graph.Description as PenDescription).DescriptionString != drawingCurve.CurveName) return;
                 if ((graph.Description as PenDescription).DescriptionString != newModel.SelectedItem.CurveName) return;
                 IEnumerable<Point> points = graph.GetPoints();
                 // Peak indexes refer to the sample list, not to the visible points. An index past
                 // the end skips the fill, but the dashed peaks below are still processed.
-                if (Pdata.PeakModel.StartIndex > xaxisValue.Count() - 1 || Pdata.PeakModel.EndIndex > xaxisValue.Count - 1)
-                    return;
-                Pdata.StartValue = xaxisValue[Pdata.PeakModel.StartIndex];
-                Pdata.EndValue = xaxisValue[Pdata.PeakModel.EndIndex];
-                // The polygon is the curve points between the peak bounds, closed by the two
-                // baseline points at each end. With StartValue 2.0, EndValue 3.0 and bases 0.1 and
-                // 0.2, the figure runs (2.0,0.1), then the curve points, then (3.0,0.2), and
-                // closes back.
-                List<Point> tempPoints = points.ToList().FindAll(w => w.X >= Pdata.StartValue && w.X <= Pdata.EndValue);
-                tempPoints.Insert(0, new Point(Pdata.StartValue, Pdata.BaseStartValue));
-                tempPoints.Add(new Point(Pdata.EndValue, Pdata.BaseEndValue));
-                List<Point> canpoints = graph.Transform.DataToScreenAsList(tempPoints);
-                // Opening the shared streamGeometry replaces its previous content, so only the
-                // latest region is kept. ClearColor swaps in a fresh geometry.
-                using (StreamGeometryContext ctx = streamGeometry.Open())
+                if (Pdata.PeakModel.StartIndex <= xaxisValue.Count() - 1 && Pdata.PeakModel.EndIndex <= xaxisValue.Count - 1)
                 {
-                    ctx.BeginFigure(canpoints[0], true, true);
-                    ctx.PolyLineTo(canpoints, true, true);
+                    Pdata.StartValue = xaxisValue[Pdata.PeakModel.StartIndex];
+                    Pdata.EndValue = xaxisValue[Pdata.PeakModel.EndIndex];
+                    // The polygon is the curve points between the peak bounds, closed by the two
+                    // baseline points at each end. With StartValue 2.0, EndValue 3.0 and bases 0.1 and
+                    // 0.2, the figure runs (2.0,0.1), then the curve points, then (3.0,0.2), and
+                    // closes back.
+                    List<Point> tempPoints = points.ToList().FindAll(w => w.X >= Pdata.StartValue && w.X <= Pdata.EndValue);
+                    tempPoints.Insert(0, new Point(Pdata.StartValue, Pdata.BaseStartValue));
+                    tempPoints.Add(new Point(Pdata.EndValue, Pdata.BaseEndValue));
+                    List<Point> canpoints = graph.Transform.DataToScreenAsList(tempPoints);
+                    // Opening the shared streamGeometry replaces its previous content, so only the
+                    // latest region is kept. ClearColor swaps in a fresh geometry.
+                    using (StreamGeometryContext ctx = streamGeometry.Open())
+                    {
+                        ctx.BeginFigure(canpoints[0], true, true);
+                        ctx.PolyLineTo(canpoints, true, true);
+                    }
+                    dc.DrawGeometry(new SolidColorBrush(this.drawingCurve.ViewModel.LineStyle.Color), null, streamGeometry);
                 }
-                dc.DrawGeometry(new SolidColorBrush(this.drawingCurve.ViewModel.LineStyle.Color), null, streamGeometry);
             }
 
             if (Pmodel == null) return;
@@ -1233,13 +1239,12 @@ namespace CDSystem.Chart
             foreach (var pdata in Pmodel.PeakData)
             {
                 List<Point> tempPoints = new List<Point>();
-                // One out-of-range peak stops the loop with return, so the peaks after it are not
-                // drawn in this pass.
+                // An out-of-range peak is skipped; the peaks after it are still drawn.
                 if (!(pdata.PeakModel.StartIndex <= xaxisValue.Count() - 1
                     && pdata.PeakModel.EndIndex <= xaxisValue.Count() - 1
                     && pdata.PeakModel.StartIndex <= yaxisValue.Count() - 1
                     && pdata.PeakModel.EndIndex <= yaxisValue.Count() - 1))
-                    return;
+                    continue;
                 pdata.StartValue = xaxisValue[pdata.PeakModel.StartIndex];
                 pdata.EndValue = xaxisValue[pdata.PeakModel.EndIndex];
                 pdata.YStartValue = yaxisValue[pdata.PeakModel.StartIndex];
@@ -1313,8 +1318,9 @@ namespace CDSystem.Chart
                     break;
                 case NotifyCollectionChangedAction.Remove:
                     object temp = e.OldItems[0];
+                    // A peak that was never drawn has no geometry to clear.
                     if (temp != null)
-                        (temp as PeakDataViewModel).StreamGeometry1.Clear();
+                        (temp as PeakDataViewModel).StreamGeometry1?.Clear();
                     break;
             }
         }
