@@ -266,11 +266,14 @@ namespace CDSystem.Chart.NavigatorContextMenu {
 
             CroppedBitmap cb = new CroppedBitmap(bmp, int32Rect);
             bool fileExisted = File.Exists(filePath);
+            // The extension is matched without its dot and in lower case, so "chart.PNG" gives "png".
+            // It is checked before the file is opened, so a rejected name leaves an existing file
+            // as it was.
+            string ext = System.IO.Path.GetExtension(filePath).TrimStart('.').ToLowerInvariant();
+            BitmapEncoder encoder = GetEncoderByExtension(ext);
             using (FileStream outStream = new FileStream(filePath, FileMode.Create, FileAccess.Write)) {
-                // The extension is matched without its dot and in lower case, so "chart.PNG" gives "png".
-                string ext = System.IO.Path.GetExtension(filePath).TrimStart('.').ToLowerInvariant();
-                BitmapEncoder encoder = GetEncoderByExtension(ext);
-                encoder.Frames.Add(BitmapFrame.Create(cb, null, new BitmapMetadata(ext.Trim('.')), null));
+                // The bitmap format carries no metadata, so its frame gets none.
+                encoder.Frames.Add(BitmapFrame.Create(cb, null, ext == "bmp" ? null : new BitmapMetadata(ext.Trim('.')), null));
                 encoder.Save(outStream);
             }
         }
@@ -656,7 +659,9 @@ namespace CDSystem.Chart.NavigatorContextMenu {
                 CommandTarget = target
             };
             #region 加载菜单控件
-            // The order of these additions is the order the items appear in the menu.
+            // The order of these additions is the order the items appear in the menu. The items
+            // of an earlier attach are removed first, so each item is listed once.
+            staticMenuItems.Clear();
             staticMenuItems.Add(maxMenuItem);
             staticMenuItems.Add(fitItem);
             staticMenuItems.Add(cusorMenuItem);
