@@ -87,6 +87,8 @@ namespace CDSystem.Chart.View
         /// </summary>
         private void RightAxisName_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
+            // A selection lost when the list is rebuilt is no choice; the rebuild selects it again.
+            if (e.AddedItems.Count == 0) return;
             var selectItem = rightAxisName.SelectedValue as CurveLegendItemViewModel;
             if (selectItem != null && _model != null && _model.Count > 0)
             {
@@ -159,6 +161,7 @@ namespace CDSystem.Chart.View
 
         private void rightAxisName_DropDownOpened(object sender, System.EventArgs e)
         {
+            var selected = rightAxisName.SelectedValue as CurveLegendItemViewModel;
             List<KeyValueAxis> axis = new List<KeyValueAxis>();
             axis.Add(new KeyValueAxis
             {
@@ -174,8 +177,9 @@ namespace CDSystem.Chart.View
                 });
             }
             // The list is rebuilt on each opening without the left curve; "None" always stays
-            // first.
+            // first. The entry of the curve chosen before, or "None", is selected again.
             rightAxisName.ItemsSource = axis;
+            rightAxisName.SelectedItem = axis.Find(w => w.ViewModel == selected);
         }
 
     }
