@@ -123,6 +123,7 @@ namespace CDSystem.Chart.ViewModel
                     x0Unit = "min";
                 }
                 this.OnPropertyChanged("X0Unit");
+                this.OnPropertyChanged("Hunit");
             }
         }
         /// <summary>
@@ -139,6 +140,7 @@ namespace CDSystem.Chart.ViewModel
                     x1Unit = "ml";
                 }
                 this.OnPropertyChanged("X1Unit");
+                this.OnPropertyChanged("Hunit");
             }
         }
         /// <summary>

@@ -36,8 +36,7 @@ namespace CDSystem.Chart.ViewModel
         public ResultViewModel()
         {
             // Any add or remove on the peak tables raises IsVisiable so its bindings refresh.
-            // Replacing the collection through the PeakCaculate setter leaves this handler on the
-            // old instance.
+            // The PeakCaculate setter moves this handler to the new collection.
             this.PeakCaculate.CollectionChanged += PeakCaculate_CollectionChanged;
         }
 
@@ -101,7 +100,9 @@ namespace CDSystem.Chart.ViewModel
             get { return peakCaculate; }
             set
             {
+                peakCaculate.CollectionChanged -= PeakCaculate_CollectionChanged;
                 peakCaculate = value;
+                peakCaculate.CollectionChanged += PeakCaculate_CollectionChanged;
                 this.OnPropertyChanged("PeakCaculate");
             }
         }
