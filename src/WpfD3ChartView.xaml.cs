@@ -166,20 +166,20 @@ namespace CDSystem.Chart
         #region 设置是否显示xy坐标系
         private void BindingConfig()
         {
-            Binding myBindNewLegendVisableBinding = new Binding()
+            Binding verticalGridBinding = new Binding()
             {
                 Path = new PropertyPath("IsVisibleGrid"),
                 Source = newModel,
                 Mode = BindingMode.OneWay,
             };
-            chartPlotter.AxisGrid.SetBinding(AxisGrid.DrawVerticalTicksProperty, myBindNewLegendVisableBinding);
-            Binding bindNewLegendVisableBinding = new Binding()
+            chartPlotter.AxisGrid.SetBinding(AxisGrid.DrawVerticalTicksProperty, verticalGridBinding);
+            Binding horizontalGridBinding = new Binding()
             {
                 Path = new PropertyPath("IsVisibleGrid"),
                 Source = newModel,
                 Mode = BindingMode.OneWay,
             };
-            chartPlotter.AxisGrid.SetBinding(AxisGrid.DrawHorizontalTicksProperty, bindNewLegendVisableBinding);
+            chartPlotter.AxisGrid.SetBinding(AxisGrid.DrawHorizontalTicksProperty, horizontalGridBinding);
         }
         #endregion
         #region 工具栏
@@ -246,7 +246,7 @@ namespace CDSystem.Chart
         #region 获取运行数据
         public bool GetRunData()
         {
-            return (this.chartPlotter.Visibility == Visibility.Visible ? true : false);
+            return this.chartPlotter.Visibility == Visibility.Visible;
         }
         #endregion
 
@@ -458,7 +458,7 @@ namespace CDSystem.Chart
 
         public bool GetCursorState()
         {
-            return this.cursorMove.Visibility == Visibility.Visible ? true : false;
+            return this.cursorMove.Visibility == Visibility.Visible;
         }
 
         public bool GetCursorCorText()
@@ -480,11 +480,11 @@ namespace CDSystem.Chart
             }
         }
 
-        public void SetCursors(bool falg, string content = null)
+        public void SetCursors(bool flag, string content = null)
         {
-            this.cursorMove.Visibility = falg ? Visibility.Visible : Visibility.Collapsed;
+            this.cursorMove.Visibility = flag ? Visibility.Visible : Visibility.Collapsed;
             this.cursorMove.Tips = content;
-            this.cursorMove.IsShow = falg;
+            this.cursorMove.IsShow = flag;
         }
 
         public void SetArrowCursor(int index, bool flag)
@@ -539,10 +539,10 @@ namespace CDSystem.Chart
                 tbox.Focus();
         }
 
-        private void Grid_MouseDown(object sender, MouseButtonEventArgs e)
+        private void Bt_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
-            Button tbox = sender as Button;
-            tbox.Visibility = Visibility.Collapsed;
+            Button bt = sender as Button;
+            bt.Visibility = Visibility.Collapsed;
             e.Handled = true;
         }
 
@@ -561,14 +561,14 @@ namespace CDSystem.Chart
             tbox.LostFocus += Tbox_LostFocus;
             tbox.IsVisibleChanged += Tbox_IsVisibleChanged;
             Button bt = new Button();
-            bt.MouseDoubleClick += Grid_MouseDown;
+            bt.MouseDoubleClick += Bt_MouseDoubleClick;
             Binding contentControlBinding = new Binding()
             {
                 Path = new PropertyPath("Text"),
                 Source = tbox,
                 Mode = BindingMode.TwoWay,
             };
-            Binding tboxContentBInding = new Binding()
+            Binding tboxContentBinding = new Binding()
             {
                 Path = new PropertyPath("TextContent"),
                 Source = textModel,
@@ -586,7 +586,7 @@ namespace CDSystem.Chart
             };
             bt.SetBinding(Button.VisibilityProperty, tboxVisiableBinding);
             bt.SetBinding(Button.ContentProperty, contentControlBinding);
-            tbox.SetBinding(TextBox.TextProperty, tboxContentBInding);          
+            tbox.SetBinding(TextBox.TextProperty, tboxContentBinding);          
             cgrid.Children.Add(tbox);
             cgrid.Children.Add(bt);
             pui.Content = cgrid;
@@ -657,26 +657,24 @@ namespace CDSystem.Chart
             var positions = dm.PointSource.VisiblePoints;
             if (positions != null && positions.Count > 0 && dm.StartIndex <= (positions.Count - 1) && dm.EndIndex <= (positions.Count - 1))
             {
-                double minY = 0;
-                double maxY = 0;
-                minY = positions[dm.StartIndex].X;
-                maxY = positions[dm.EndIndex].X;
-                markModel.MarkItems[0].ShowValue = maxY;
+                double startX = positions[dm.StartIndex].X;
+                double endX = positions[dm.EndIndex].X;
+                markModel.MarkItems[0].ShowValue = endX;
                 markModel.MarkItems[1].ShowValue = dm.Y;
                 if (markModel.MarkItems.Count == 6)
                 {
                     // The bounds are ordered whichever way the marker was dragged. Start at X 5
                     // and end at X 3 give a span of 3 to 5 and a width of 2.
-                    double xmin = maxY > minY ? minY : maxY;
-                    double xmax = minY > maxY ? minY : maxY;
-                    double average = xmax - xmin;
+                    double xmin = endX > startX ? startX : endX;
+                    double xmax = startX > endX ? startX : endX;
+                    double span = xmax - xmin;
                     IEnumerable<Point> pointsSelected = positions.Where(w => w.X >= xmin && w.X <= xmax);
                     // An empty span leaves items 2 to 5 stale and also skips OnMarkLineEvent.
                     if (pointsSelected.Count() == 0) return;
                     double min = pointsSelected.Min(cc => cc.Y);
                     double max = pointsSelected.Max(cc => cc.Y);
                     double avg = pointsSelected.Average(cc => cc.Y);
-                    markModel.MarkItems[2].ShowValue = average;
+                    markModel.MarkItems[2].ShowValue = span;
                     markModel.MarkItems[3].ShowValue = avg;
                     markModel.MarkItems[4].ShowValue = min;
                     markModel.MarkItems[5].ShowValue = max;
@@ -780,8 +778,7 @@ namespace CDSystem.Chart
                 model = new CurveDataViewModel() { CurveName = firstModel.CurveName };
                 dataModel.DataModels.Add(model);
             }
-            ObservableDataSource<SignalItem> axisXY = null;
-            axisXY = new ObservableDataSource<SignalItem>(model.Datas);
+            ObservableDataSource<SignalItem> axisXY = new ObservableDataSource<SignalItem>(model.Datas);
             dataSource.DataSource.Add(new CurveDataQueueChart()                
                 {
                     CurveName = firstModel.CurveName,
@@ -801,13 +798,13 @@ namespace CDSystem.Chart
             BooleanToVisibilityConverter myVis = new BooleanToVisibilityConverter();
             if (isfirst)
             {
-                Binding xAxisBinding = new Binding
+                Binding placementBinding = new Binding
                 {
                     Path = new PropertyPath("AxisPosition"),
                     Source = firstModel,
                     Mode = BindingMode.OneWay,
                 };
-                chartPlotter.MainVerticalAxis.SetBinding(GeneralAxis.PlacementProperty, xAxisBinding);
+                chartPlotter.MainVerticalAxis.SetBinding(GeneralAxis.PlacementProperty, placementBinding);
 
                 Binding mainVerticalAxismyVis = new Binding()
                 {
@@ -887,22 +884,22 @@ namespace CDSystem.Chart
             var linegraph = chartPlotter.AddLineGraph(axisXY, firstModel.LineStyle.LinePen, new PenDescription(firstModel.CurveName), !firstModel.IsFloat,firstModel.MarkHeight);
             firstModel.Graph = linegraph;
             LineGraph.SetInvalidateData(linegraph, InvalidataLinegraph);
-            Binding myLienPenBinding1 = new Binding()
+            Binding linePenBinding = new Binding()
             {
                 Path = new PropertyPath("LinePen"),
                 Source = firstModel.LineStyle,
                 Mode = BindingMode.OneWay
             };
-            linegraph.SetBinding(LineGraph.LinePenProperty, myLienPenBinding1);
+            linegraph.SetBinding(LineGraph.LinePenProperty, linePenBinding);
             //d绑定线是否可见
-            Binding binding1 = new Binding()
+            Binding visibilityBinding = new Binding()
             {
                 Path = new PropertyPath("IsVisiable"),
                 Source = firstModel,
                 Converter = myVis,
                 Mode = BindingMode.TwoWay
             };
-            linegraph.SetBinding(LineGraph.VisibilityProperty, binding1);
+            linegraph.SetBinding(LineGraph.VisibilityProperty, visibilityBinding);
         }
      
         private void RunLogs_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
@@ -976,13 +973,13 @@ namespace CDSystem.Chart
                 this.chartPlotter.Children.Add(plotter);
                 VerticalAxis axis = new VerticalAxis();
                 plotter.Children.Add(axis);
-                Binding xAxisBinding = new Binding
+                Binding placementBinding = new Binding
                 {
                     Path = new PropertyPath("AxisPosition"),
                     Source = otherModel,
                     Mode = BindingMode.OneWay,
                 };
-                axis.SetBinding(GeneralAxis.PlacementProperty, xAxisBinding);
+                axis.SetBinding(GeneralAxis.PlacementProperty, placementBinding);
                 BooleanToVisibilityConverter myVis = new BooleanToVisibilityConverter();
                 Binding mainVerticalAxismyVis = new Binding()
                 {
@@ -1041,22 +1038,22 @@ namespace CDSystem.Chart
                 var lineGraph = plotter.AddLineGraph(axisXY, otherModel.LineStyle.LinePen, new PenDescription(otherModel.CurveName), !otherModel.IsFloat,otherModel.MarkHeight);
                 LineGraph.SetInvalidateData(lineGraph, InvalidataLinegraph);
                 otherModel.Graph = lineGraph;
-                Binding myLienPenBinding1 = new Binding()
+                Binding linePenBinding = new Binding()
                 {
                     Path = new PropertyPath("LinePen"),
                     Source = otherModel.LineStyle,
                     Mode = BindingMode.OneWay
                 };
-                lineGraph.SetBinding(LineGraph.LinePenProperty, myLienPenBinding1);
+                lineGraph.SetBinding(LineGraph.LinePenProperty, linePenBinding);
                 //d绑定线是否可见
-                Binding binding1 = new Binding()
+                Binding visibilityBinding = new Binding()
                 {
                     Path = new PropertyPath("IsVisiable"),
                     Source = otherModel,
                     Converter = myVis,
                     Mode = BindingMode.OneWay
                 };
-                lineGraph.SetBinding(LineGraph.VisibilityProperty, binding1);
+                lineGraph.SetBinding(LineGraph.VisibilityProperty, visibilityBinding);
                 // The line graph visibility binding is one-way here, so this handler keeps it in
                 // sync as well.
                 otherModel.PropertyChanged += OtherModel_PropertyChanged;
@@ -1401,49 +1398,49 @@ namespace CDSystem.Chart
         /// In manual mode the limits come from the configuration for the current unit. In auto mode
         /// they come from the accumulated data bounds. An unknown unit gives 0..0.
         /// </summary>
-        private void CaculateMaxMinValue(out double minValue,out double maxVallue)
+        private void CaculateMaxMinValue(out double minValue,out double maxValue)
         {
             minValue =0;
-            maxVallue = 0;
+            maxValue = 0;
             switch (newModel.BaseOnUnit)
             {
                 case AxialXTypeEnum.Time0:
                     if (!newModel.IsXAuto)
                     {
                         minValue = newModel.X0minValue;
-                        maxVallue = newModel.X0maxValue;
+                        maxValue = newModel.X0maxValue;
                         break;
                     }
                     else
                     {
                         minValue = MaxMinValue.X0MinValue;
-                        maxVallue = MaxMinValue.X0MaxValue;
+                        maxValue = MaxMinValue.X0MaxValue;
                     }
                     break;
                 case AxialXTypeEnum.Volume1:
                     if (!newModel.IsXAuto)
                     {
                         minValue = newModel.X1minValue;
-                        maxVallue = newModel.X1maxValue;
+                        maxValue = newModel.X1maxValue;
                         break;
                     }
                     else
                     {
                         minValue = MaxMinValue.X1MinValue;
-                        maxVallue = MaxMinValue.X1MaxValue;
+                        maxValue = MaxMinValue.X1MaxValue;
                     }
                     break;
                 case AxialXTypeEnum.CV2:
                     if (!newModel.IsXAuto)
                     {
                         minValue = newModel.X2minValue;
-                        maxVallue = newModel.X2maxValue;
+                        maxValue = newModel.X2maxValue;
                         break;
                     }
                     else
                     {
                         minValue = MaxMinValue.X2MinValue;
-                        maxVallue = MaxMinValue.X2MaxValue;
+                        maxValue = MaxMinValue.X2MaxValue;
                     }
                     break;
             }
@@ -1528,8 +1525,7 @@ namespace CDSystem.Chart
                 {
                     if (parentViewModel.IsYAuto)
                     {
-                        double height = 10;
-                       height = parent.MaxValue - parent.MinValue;
+                        double height = parent.MaxValue - parent.MinValue;
                         if (height > 15)
                         {
                             mainAxesRange.YRange = new DisplayRange(parent.MinValue - (parent.MaxValue - parent.MinValue) / 10, parent.MaxValue + (parent.MaxValue - parent.MinValue) / 10);
@@ -1553,172 +1549,166 @@ namespace CDSystem.Chart
                     else
                     {
                         var resultName = (SignalEnum)Enum.Parse(typeof(SignalEnum), parentCurveName);
-                        double predictMaxWW = 10;
-                        double predictMinWW = 10;             
+                        double predictMax = 10;
+                        double predictMin = 10;             
                         switch (resultName)
                         {
                             case SignalEnum.CHROMA1:
                                 {
-                                    double height = 10;
-                                    height = parent.MaxValue - parent.MinValue;
+                                    double height = parent.MaxValue - parent.MinValue;
                                     if (height > 15)
                                     {
                                         parent.Plotter.AxesRange.YRange = new DisplayRange(parent.MinValue - (parent.MaxValue - parent.MinValue) / 10, parent.MaxValue + (parent.MaxValue - parent.MinValue) / 10);
                                     }
                                     else
                                     {
-                                        predictMaxWW = 12;
-                                        predictMinWW = 5;
-                                        parent.Plotter.AxesRange.YRange = new DisplayRange(parent.MinValue - predictMinWW, parent.MaxValue + predictMaxWW);
+                                        predictMax = 12;
+                                        predictMin = 5;
+                                        parent.Plotter.AxesRange.YRange = new DisplayRange(parent.MinValue - predictMin, parent.MaxValue + predictMax);
                                     }
                                 }
                                 break;
                             case SignalEnum.RI:
                                 {
-                                    double height = 10;
-                                    height = parent.MaxValue - parent.MinValue;
+                                    double height = parent.MaxValue - parent.MinValue;
                                     if (height > 15)
                                     {
                                         parent.Plotter.AxesRange.YRange = new DisplayRange(parent.MinValue - (parent.MaxValue - parent.MinValue) / 10, parent.MaxValue + (parent.MaxValue - parent.MinValue) / 10);
                                     }
                                     else
                                     {
-                                        predictMaxWW = 20;
-                                        predictMinWW = 15;
-                                        parent.Plotter.AxesRange.YRange = new DisplayRange(parent.MinValue - predictMinWW, parent.MaxValue + predictMaxWW);
+                                        predictMax = 20;
+                                        predictMin = 15;
+                                        parent.Plotter.AxesRange.YRange = new DisplayRange(parent.MinValue - predictMin, parent.MaxValue + predictMax);
                                     }
                                 }
                                 break;
                             case SignalEnum.UV:
                                 {
-                                    double height = 10;
-                                    height = parent.MaxValue - parent.MinValue;
+                                    double height = parent.MaxValue - parent.MinValue;
                                     if (height > 15)
                                     {
                                         parent.Plotter.AxesRange.YRange = new DisplayRange(parent.MinValue - (parent.MaxValue - parent.MinValue) / 10, parent.MaxValue + (parent.MaxValue - parent.MinValue) / 10);
                                     }
                                     else
                                     {
-                                        predictMaxWW = 15;
-                                        predictMinWW = 10;
-                                        parent.Plotter.AxesRange.YRange = new DisplayRange(parent.MinValue - predictMinWW, parent.MaxValue + predictMaxWW);
+                                        predictMax = 15;
+                                        predictMin = 10;
+                                        parent.Plotter.AxesRange.YRange = new DisplayRange(parent.MinValue - predictMin, parent.MaxValue + predictMax);
                                     }
                                 }
                                 break;
                             case SignalEnum.STEP:
                                 {
-                                    double height = 10;
-                                    height = parent.MaxValue - parent.MinValue;
+                                    double height = parent.MaxValue - parent.MinValue;
                                     if (height > 15)
                                     {
                                         parent.Plotter.AxesRange.YRange = new DisplayRange(parent.MinValue - (parent.MaxValue - parent.MinValue) / 10, parent.MaxValue + (parent.MaxValue - parent.MinValue) / 10);
                                     }
                                     else
                                     {
-                                        predictMaxWW = 15;
-                                        predictMinWW = 10;
-                                        parent.Plotter.AxesRange.YRange = new DisplayRange(parent.MinValue - predictMinWW, parent.MaxValue + predictMaxWW);
+                                        predictMax = 15;
+                                        predictMin = 10;
+                                        parent.Plotter.AxesRange.YRange = new DisplayRange(parent.MinValue - predictMin, parent.MaxValue + predictMax);
                                     }
                                 }
                                 break;
                             case SignalEnum.STEP5:
                                 {
-                                    double height = 10;
-                                    height = parent.MaxValue - parent.MinValue;
+                                    double height = parent.MaxValue - parent.MinValue;
                                     if (height > 15)
                                     {
                                         parent.Plotter.AxesRange.YRange = new DisplayRange(parent.MinValue - (parent.MaxValue - parent.MinValue) / 10, parent.MaxValue + (parent.MaxValue - parent.MinValue) / 10);
                                     }
                                     else
                                     {
-                                        predictMaxWW = 22;
-                                        predictMinWW = 11;
-                                        parent.Plotter.AxesRange.YRange = new DisplayRange(parent.MinValue - predictMinWW, parent.MaxValue + predictMaxWW);
+                                        predictMax = 22;
+                                        predictMin = 11;
+                                        parent.Plotter.AxesRange.YRange = new DisplayRange(parent.MinValue - predictMin, parent.MaxValue + predictMax);
                                     }
                                 }
                                 break;
                             case SignalEnum.STEP6:
                                 {
-                                    double height = 10;
-                                    height = parent.MaxValue - parent.MinValue;
+                                    double height = parent.MaxValue - parent.MinValue;
                                     if (height > 10)
                                     {
                                         parent.Plotter.AxesRange.YRange = new DisplayRange(parent.MinValue - (parent.MaxValue - parent.MinValue) / 10, parent.MaxValue + (parent.MaxValue - parent.MinValue) / 10);
                                     }
                                     else
                                     {
-                                        predictMaxWW = 10;
-                                        predictMinWW = 5;
-                                        parent.Plotter.AxesRange.YRange = new DisplayRange(parent.MinValue - predictMinWW, parent.MaxValue + predictMaxWW);
+                                        predictMax = 10;
+                                        predictMin = 5;
+                                        parent.Plotter.AxesRange.YRange = new DisplayRange(parent.MinValue - predictMin, parent.MaxValue + predictMax);
                                     }
                                 }
                                 break;
                             case SignalEnum.UV3:
                                 {
-                                    predictMaxWW = 10;
-                                    predictMinWW = 9;
-                                    parent.Plotter.AxesRange.YRange = new DisplayRange(parent.MinValue - predictMinWW, parent.MaxValue + predictMaxWW);
+                                    predictMax = 10;
+                                    predictMin = 9;
+                                    parent.Plotter.AxesRange.YRange = new DisplayRange(parent.MinValue - predictMin, parent.MaxValue + predictMax);
                                 }
                                 break;
                             case SignalEnum.AI1f:
                                 {
-                                    predictMaxWW = 2;
-                                    predictMinWW = 1;
-                                    parent.Plotter.AxesRange.YRange = new DisplayRange(parent.MinValue - predictMinWW, parent.MaxValue + predictMaxWW);
+                                    predictMax = 2;
+                                    predictMin = 1;
+                                    parent.Plotter.AxesRange.YRange = new DisplayRange(parent.MinValue - predictMin, parent.MaxValue + predictMax);
                                 }
                                 break;
                             case SignalEnum.AI9f:
                                 {
-                                    predictMaxWW = 0.2;
-                                    predictMinWW = 0.2;
-                                    parent.Plotter.AxesRange.YRange = new DisplayRange(parent.MinValue - predictMinWW, parent.MaxValue + predictMaxWW);
+                                    predictMax = 0.2;
+                                    predictMin = 0.2;
+                                    parent.Plotter.AxesRange.YRange = new DisplayRange(parent.MinValue - predictMin, parent.MaxValue + predictMax);
                                 }
                                 break;
                             case SignalEnum.DI1:
                                 {
-                                    predictMaxWW = 0.5;
-                                    predictMinWW = 0.5;
-                                    parent.Plotter.AxesRange.YRange = new DisplayRange(parent.MinValue - predictMinWW, parent.MaxValue + predictMaxWW);
+                                    predictMax = 0.5;
+                                    predictMin = 0.5;
+                                    parent.Plotter.AxesRange.YRange = new DisplayRange(parent.MinValue - predictMin, parent.MaxValue + predictMax);
                                 }
                                 break;
                             case SignalEnum.DO1:
                                 {
-                                    predictMaxWW = 0.7;
-                                    predictMinWW = 0.7;
-                                    parent.Plotter.AxesRange.YRange = new DisplayRange(parent.MinValue - predictMinWW, parent.MaxValue + predictMaxWW);
+                                    predictMax = 0.7;
+                                    predictMin = 0.7;
+                                    parent.Plotter.AxesRange.YRange = new DisplayRange(parent.MinValue - predictMin, parent.MaxValue + predictMax);
                                 }
                                 break;
                             case SignalEnum.pH1:
                                 {
-                                    predictMaxWW = 10;
-                                    predictMinWW = 2;
-                                    parent.Plotter.AxesRange.YRange = new DisplayRange(parent.MinValue - predictMinWW, parent.MaxValue + predictMaxWW);
+                                    predictMax = 10;
+                                    predictMin = 2;
+                                    parent.Plotter.AxesRange.YRange = new DisplayRange(parent.MinValue - predictMin, parent.MaxValue + predictMax);
                                 }
                                 break;
                             case SignalEnum.CO2:
                                 {
-                                    predictMaxWW = 2;
-                                    predictMinWW = 1;
-                                    parent.Plotter.AxesRange.YRange = new DisplayRange(parent.MinValue - predictMinWW, parent.MaxValue + predictMaxWW);
+                                    predictMax = 2;
+                                    predictMin = 1;
+                                    parent.Plotter.AxesRange.YRange = new DisplayRange(parent.MinValue - predictMin, parent.MaxValue + predictMax);
                                 }
                                 break;
                             case SignalEnum.CO3:
                                 {
-                                    predictMaxWW = 3;
-                                    predictMinWW = 1;
-                                    parent.Plotter.AxesRange.YRange = new DisplayRange(parent.MinValue - predictMinWW, parent.MaxValue + predictMaxWW);
+                                    predictMax = 3;
+                                    predictMin = 1;
+                                    parent.Plotter.AxesRange.YRange = new DisplayRange(parent.MinValue - predictMin, parent.MaxValue + predictMax);
                                 }
                                 break;
                             case SignalEnum.CO4:
                                 {
-                                    predictMaxWW = 4;
-                                    predictMinWW = 1;
-                                    parent.Plotter.AxesRange.YRange = new DisplayRange(parent.MinValue - predictMinWW, parent.MaxValue + predictMaxWW);
+                                    predictMax = 4;
+                                    predictMin = 1;
+                                    parent.Plotter.AxesRange.YRange = new DisplayRange(parent.MinValue - predictMin, parent.MaxValue + predictMax);
                                 }
                                 break;
                             // Unlisted signals use a margin of 10 on both sides.
                             default:
-                                parent.Plotter.AxesRange.YRange = new DisplayRange(parent.MinValue - predictMinWW, parent.MaxValue + predictMaxWW);
+                                parent.Plotter.AxesRange.YRange = new DisplayRange(parent.MinValue - predictMin, parent.MaxValue + predictMax);
                                 break;
                         }
                     }
@@ -1733,9 +1723,9 @@ namespace CDSystem.Chart
         {
             try
             {
-                var ParentViewModel = Items.Find(w => w.ViewModel.CurveName == curveName);
-                if (ParentViewModel == null) return;
-                ScaleYAutoAxis(ParentViewModel);
+                var parentItem = Items.Find(w => w.ViewModel.CurveName == curveName);
+                if (parentItem == null) return;
+                ScaleYAutoAxis(parentItem);
             }
             catch (Exception)
             {

@@ -40,7 +40,7 @@ namespace CDSystem.Chart.Interfaces
 
         void RefreshConfig(ChartConfigViewModel nconfig);
 
-        void SetCursors(bool falg,string content=null);
+        void SetCursors(bool flag,string content=null);
 
         bool GetCursorState();
 
@@ -102,7 +102,7 @@ namespace CDSystem.Chart.Interfaces
         /// injector item.
         /// </summary>
         void ScaleYAutoAxis(string curveName);
-        void ScaleYAutoAxis(CurveInjectorItem curveName);
+        void ScaleYAutoAxis(CurveInjectorItem parent);
 
         XAxisMinMax MaxMinValue { get; set; }
 
