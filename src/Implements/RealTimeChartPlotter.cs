@@ -32,7 +32,7 @@ namespace CDSystem.Chart.Implements
         /// <summary>
         /// 绘制数据线程
         /// </summary>
-        private Thread _append2RealtimeChartThead;
+        private Thread _append2RealtimeChartThread;
         public IGetData IGetData;
         private FileStream _fs ;
         private StreamWriter _sw ;
@@ -69,9 +69,9 @@ namespace CDSystem.Chart.Implements
             _signalProcessAndSave2datThread.IsBackground = true;
             _signalProcessAndSave2datThread.Start();
 
-            _append2RealtimeChartThead = new Thread(this.AppendProcess);
-            _append2RealtimeChartThead.IsBackground = true;
-            _append2RealtimeChartThead.Start();
+            _append2RealtimeChartThread = new Thread(this.AppendProcess);
+            _append2RealtimeChartThread.IsBackground = true;
+            _append2RealtimeChartThread.Start();
         }
       
         /// <summary>
@@ -105,8 +105,8 @@ namespace CDSystem.Chart.Implements
                 }
                 // Grouping by Kind gives one axis update and one redraw per curve in each pass,
                 // rather than one per point.
-                var analysises = from w in signalDatas group w by w.Kind;
-                foreach (var item in analysises)
+                var signalGroups = from w in signalDatas group w by w.Kind;
+                foreach (var item in signalGroups)
                 {
                     ///当前该数据类型绘制的曲线
                     string curveName = ((SignalEnum)item.Key).ToString();
@@ -154,7 +154,7 @@ namespace CDSystem.Chart.Implements
         public List<SignalItem > GetSignals(SignalEnum signalName)
         {
             CurveBll curveBll = CurveBll.GetInstance();
-            List<SignalItem> markluteitems = new List<SignalItem>();
+            List<SignalItem> shiftedItems = new List<SignalItem>();
             // Returns null, not an empty list, when the signal has no buffer.
             if (!GlobalSensorData.SignalDatasDic.ContainsKey(signalName)) return null;
             // Reads at most the number of items present at the start. Items that arrive during the
@@ -203,9 +203,9 @@ namespace CDSystem.Chart.Implements
                 // holds the shifted copy.
                 GlobalSensorData.BlockingData.Enqueue(item);
                 //直接输出到队列中去
-                markluteitems.Add(it);
+                shiftedItems.Add(it);
             }
-            return markluteitems;
+            return shiftedItems;
         }
 
         /// <summary>
@@ -269,7 +269,7 @@ namespace CDSystem.Chart.Implements
                         _xCV = Math.Abs((_xVolume - SystemParam.VolumeBeforeChange)) / SystemParam.BaseOnItem.ColumnVolume + SystemParam.CvBeforeChange;
                         if (SystemParam.TotalRunTime < _xTime) SystemParam.TotalRunTime = _xTime;
                         if (SystemParam.TotalVolume < _xVolume) SystemParam.TotalVolume = _xVolume;
-                        SignalItem items = new SignalItem()
+                        SignalItem signalItem = new SignalItem()
                         {
                             Time = (float)_xTime,
                             CV = (float)_xCV,
@@ -278,24 +278,24 @@ namespace CDSystem.Chart.Implements
                         };
                         if (item.Key == SignalEnum.ChannelNameA || item.Key == SignalEnum.ChannelNameB || item.Key == SignalEnum.ChannelNameO || item.Key == SignalEnum.MethodName)
                         {
-                            items.SignalString = driverdata.Value.ToString();
+                            signalItem.SignalString = driverdata.Value.ToString();
                         }
                         else
                         {
-                            items.Signal = Convert.ToSingle(driverdata.Value);
+                            signalItem.Signal = Convert.ToSingle(driverdata.Value);
                         }
-                        SignalItem signi = items.Clone();
+                        SignalItem shiftedItem = signalItem.Clone();
                         // The stored points carry the inject shift and InjectIndex = 1. The
                         // drawing queue gets the unshifted points.
                         if (Data.ConfigViewModels.IsInjectIndex)
                         {
-                            signi.Time -= InjectTime;
-                            signi.Volume -= InjectVolume;
-                            signi.CV -= InjectCV;
-                            signi.InjectIndex = 1;
+                            shiftedItem.Time -= InjectTime;
+                            shiftedItem.Volume -= InjectVolume;
+                            shiftedItem.CV -= InjectCV;
+                            shiftedItem.InjectIndex = 1;
                         }
-                        temp.Add(signi);
-                        GlobalSensorData.BlockingData.Enqueue(items);
+                        temp.Add(shiftedItem);
+                        GlobalSensorData.BlockingData.Enqueue(signalItem);
                         Thread.Sleep(1);
                     }
                     lock (_saveBuffer) _saveBuffer.AddRange(temp);
@@ -330,8 +330,8 @@ namespace CDSystem.Chart.Implements
                         {
                             // Each line is the item text followed by the current inject time, volume
                             // and CV, comma-joined with the current culture's number format.
-                            string tempp = String.Join(",", it.ToString(), injectTime.ToString(), InjectVolume.ToString(), InjectCV.ToString());
-                            _sw.WriteLine(tempp);
+                            string line = String.Join(",", it.ToString(), injectTime.ToString(), InjectVolume.ToString(), InjectCV.ToString());
+                            _sw.WriteLine(line);
                         }
                     }
                 }
@@ -354,17 +354,17 @@ namespace CDSystem.Chart.Implements
         /// <summary>
         /// 注射清零
         /// </summary>       
-        public void ClearInject(Guid id, double time, double volumn, double cv)
+        public void ClearInject(Guid id, double time, double volume, double cv)
         {
             // Sets the offset that is subtracted from every later point. It also lowers the stored
             // minimum X bounds by the same amounts so the axes can show the shifted data.
             InjectCV = (float)cv;
             InjectTime = (float)time;
-            InjectVolume = (float)volumn;
+            InjectVolume = (float)volume;
             Data.ConfigViewModels.IsInjectIndex = true;
-            Data.ConfigViewModels.Offset = new SignalItem { Time = (float)time, Volume = (float)volumn, CV = (float)cv };
+            Data.ConfigViewModels.Offset = new SignalItem { Time = (float)time, Volume = (float)volume, CV = (float)cv };
             DataChange.MaxMinValue.X0MinValue -= time;
-            DataChange.MaxMinValue.X1MinValue -= volumn;
+            DataChange.MaxMinValue.X1MinValue -= volume;
             DataChange.MaxMinValue.X2MinValue -= cv;
             // The database rewrite runs off the caller's thread. The task reads InjectTime and the
             // other offsets when it runs, not when it was started.
