@@ -74,19 +74,13 @@ namespace CDSystem.Chart.NavigatorContextMenu
            "Time",
            typeof(ChartCustomCommands));
 
-        /// <summary>
-        /// The field is spelled volumn but is exposed as VolumeCommand.
-        /// </summary>
-        static readonly RoutedUICommand volumnCommand =
+        static readonly RoutedUICommand volumeCommand =
        new RoutedUICommand(
            "Volume",
            "Volume",
            typeof(ChartCustomCommands));
 
-        /// <summary>
-        /// The field is spelled columVolume but is exposed as ColumnVolumeCommand.
-        /// </summary>
-        static readonly RoutedUICommand columVolumeCommand =
+        static readonly RoutedUICommand columnVolumeCommand =
        new RoutedUICommand(
            "Column Volume",
            "Column Volume",
@@ -179,11 +173,11 @@ namespace CDSystem.Chart.NavigatorContextMenu
         }
         public static RoutedUICommand VolumeCommand
         {
-            get { return volumnCommand; }
+            get { return volumeCommand; }
         }
         public static RoutedUICommand ColumnVolumeCommand
         {
-            get { return columVolumeCommand; }
+            get { return columnVolumeCommand; }
         }
         public static RoutedUICommand AddTextCommand{
             get { return addTextCommand; }

@@ -24,28 +24,28 @@ namespace CDSystem.Chart.NavigatorContextMenu {
     /// Class providing default context menu for plotter control.
     /// </summary>
     public class ChartCustomContextMenu : IPlotterElement {
-        Microsoft.Research.DynamicDataDisplay.Charts.Shapes.DraggableVerticalMark _markLine;
-        CDSystem.Chart.ViewModel.ChartConfigViewModel _model;
-        CDSystem.Chart.ViewModel.MarkItemViewModel _markModel;
-        CDSystem.Chart.ViewModel.DataSourceModel _dsMod;
+        DraggableVerticalMark _markLine;
+        ChartConfigViewModel _model;
+        MarkItemViewModel _markModel;
+        DataSourceModel _dsMod;
         CDSystem.Chart.Interfaces.IDataModelChange _dataChange;
-        CDSystem.Chart.ViewModel.DataViewModel _dataModel;
-        CDSystem.Chart.ViewModel.ResultViewModel _rmodel;
-        Microsoft.Research.DynamicDataDisplay.Plotter2D plotter;
+        DataViewModel _dataModel;
+        ResultViewModel _rmodel;
+        Plotter2D plotter;
 
-        System.Windows.Controls.MenuItem timeMenuItem;
-        System.Windows.Controls.MenuItem volumeMenuItem;
-        System.Windows.Controls.MenuItem columnVolumeMenuItem;
-        System.Windows.Controls.MenuItem verticalMarkerMenuItem;      
-        System.Windows.Controls.MenuItem gridMenuItem;
-        System.Windows.Controls.MenuItem filterCurvesMenuItem;
-        System.Windows.Controls.MenuItem legendMenuItem;
-        System.Windows.Controls.MenuItem setVerticalMarkerMenuItem;
-        System.Windows.Controls.MenuItem reSetVerticalMarkerMenuItem;
-        System.Windows.Controls.MenuItem cusorMenuItem;
-        System.Windows.Controls.MenuItem displayCurrentMarItem;
-        System.Windows.Controls.MenuItem displayAllMarItem;
-        System.Windows.Controls.MenuItem maxMenuItem;
+        MenuItem timeMenuItem;
+        MenuItem volumeMenuItem;
+        MenuItem columnVolumeMenuItem;
+        MenuItem verticalMarkerMenuItem;      
+        MenuItem gridMenuItem;
+        MenuItem filterCurvesMenuItem;
+        MenuItem legendMenuItem;
+        MenuItem setVerticalMarkerMenuItem;
+        MenuItem reSetVerticalMarkerMenuItem;
+        MenuItem cursorMenuItem;
+        MenuItem displayCurrentMenuItem;
+        MenuItem displayAllMenuItem;
+        MenuItem maxMenuItem;
         Point mousePos;
         readonly List<CommandBinding> addedBindings = new List<CommandBinding>();
         bool isAddText =false;
@@ -177,11 +177,11 @@ namespace CDSystem.Chart.NavigatorContextMenu {
         /// By the time the command runs, WPF has already toggled the checkable item, so IsChecked
         /// holds the new state.
         /// </summary>
-        private void CusorViewExecute(object target, ExecutedRoutedEventArgs e) {
-            _dataChange.SetCursorCoordinate(cusorMenuItem.IsChecked);
+        private void CursorViewExecute(object target, ExecutedRoutedEventArgs e) {
+            _dataChange.SetCursorCoordinate(cursorMenuItem.IsChecked);
         }
 
-        private void CusorViewCanExecute(object target, CanExecuteRoutedEventArgs e) {
+        private void CursorViewCanExecute(object target, CanExecuteRoutedEventArgs e) {
             e.CanExecute = true;
         }
         #endregion
@@ -219,13 +219,13 @@ namespace CDSystem.Chart.NavigatorContextMenu {
                 // The command target is the ChartPlotter. The image is taken of the parent of the
                 // Grid that holds it, so the plotter must sit directly inside a Grid for this cast
                 // to work.
-                var args = (target as ChartPlotter).Parent as Grid;
-                var plotterGrid = args.Parent;
-                saveToPic(plotterGrid, filename);
+                var grid = (target as ChartPlotter).Parent as Grid;
+                var plotterGrid = grid.Parent;
+                SaveToPic(plotterGrid, filename);
                 e.Handled = true;
             }
         }
-        private void saveToPic(object target, string filePath) {
+        private void SaveToPic(object target, string filePath) {
             // get size of exported bitmap
             UIElement uiElem = (UIElement)target;
             // The crop rectangle is the exported element's own size at (0,0). For example, with a
@@ -265,7 +265,6 @@ namespace CDSystem.Chart.NavigatorContextMenu {
             bmp.Render(target as Visual);
 
             CroppedBitmap cb = new CroppedBitmap(bmp, int32Rect);
-            bool fileExisted = File.Exists(filePath);
             // The extension is matched without its dot and in lower case, so "chart.PNG" gives "png".
             // It is checked before the file is opened, so a rejected name leaves an existing file
             // as it was.
@@ -334,7 +333,7 @@ namespace CDSystem.Chart.NavigatorContextMenu {
             _dataChange.ExchangeXaxisValue();
             _dataChange.AddXAxisRestriction();
             _dataChange.FitToView();
-            _dataChange.MarkChange(); ;
+            _dataChange.MarkChange();
             _dataChange.ChangeXaxisUnitForLog();
         }
         #endregion
@@ -358,7 +357,7 @@ namespace CDSystem.Chart.NavigatorContextMenu {
             _dataChange.ExchangeXaxisValue();
             _dataChange.AddXAxisRestriction();
             _dataChange.FitToView();
-            _dataChange.MarkChange(); ;
+            _dataChange.MarkChange();
             _dataChange.ChangeXaxisUnitForLog();
         }
         #endregion
@@ -382,7 +381,7 @@ namespace CDSystem.Chart.NavigatorContextMenu {
             _dataChange.ExchangeXaxisValue();
             _dataChange.AddXAxisRestriction();
             _dataChange.FitToView();
-            _dataChange.MarkChange(); ;
+            _dataChange.MarkChange();
             _dataChange.ChangeXaxisUnitForLog();
         }
         #endregion
@@ -409,7 +408,7 @@ namespace CDSystem.Chart.NavigatorContextMenu {
                 item.IsCheckVisiable = check;
             }            
             // The "current curve" and "all curves" items are visible only while filtering is on.
-            displayAllMarItem.Visibility = displayCurrentMarItem.Visibility = check ? Visibility.Visible : Visibility.Collapsed;
+            displayAllMenuItem.Visibility = displayCurrentMenuItem.Visibility = check ? Visibility.Visible : Visibility.Collapsed;
         }
         #endregion
         #region Grid网格可隐藏
@@ -418,8 +417,7 @@ namespace CDSystem.Chart.NavigatorContextMenu {
         }
 
         private void ShowGridExecute(object target, ExecutedRoutedEventArgs e) {
-            ChartPlotter chartPlotter = target as ChartPlotter;
-            if (_model == null || _model == null)
+            if (_model == null)
                 return;
             _model.IsVisibleGrid = !_model.IsVisibleGrid;
         }
@@ -449,7 +447,6 @@ namespace CDSystem.Chart.NavigatorContextMenu {
         }
 
         private void LegendVisiableExecute(object target, ExecutedRoutedEventArgs e) {
-            ChartPlotter chartPlotter = target as ChartPlotter;
             if (_model == null)
                 return;
             _model.LegendVisiable = !_model.LegendVisiable;
@@ -471,13 +468,13 @@ namespace CDSystem.Chart.NavigatorContextMenu {
         /// <summary>
         /// 创建新对象: ChartCustomContextMenu()；
         /// </summary>
-        public ChartCustomContextMenu(CDSystem.Chart.ViewModel.ResultViewModel rmodel,
-            Microsoft.Research.DynamicDataDisplay.Charts.Shapes.DraggableVerticalMark mark, CDSystem.Chart.ViewModel.MarkItemViewModel markMode, CDSystem.Chart.ViewModel.DataSourceModel dsModel,CDSystem.Chart.Interfaces.IDataModelChange dataChange) {
+        public ChartCustomContextMenu(ResultViewModel rmodel,
+            DraggableVerticalMark mark, MarkItemViewModel markModel, DataSourceModel dsModel,CDSystem.Chart.Interfaces.IDataModelChange dataChange) {
             _rmodel = rmodel;
             _model = rmodel.ConfigViewModels;
             _dataModel = rmodel.DataViewModels;
             _markLine = mark;
-            _markModel = markMode;
+            _markModel = markModel;
             _dataChange = dataChange;
             _dsMod = dsModel;
         }
@@ -495,7 +492,7 @@ namespace CDSystem.Chart.NavigatorContextMenu {
             AddBinding(maxView);
             var fitToView = new CommandBinding(ChartCustomCommands.FitToViewCommand, FitToViewExecute, FitToViewCanExecute);
             AddBinding(fitToView);
-            var cursorShow = new CommandBinding(ChartCustomCommands.CursorShowCommand, CusorViewExecute, CusorViewCanExecute);
+            var cursorShow = new CommandBinding(ChartCustomCommands.CursorShowCommand, CursorViewExecute, CursorViewCanExecute);
             AddBinding(cursorShow);
             var gridShow = new CommandBinding(ChartCustomCommands.GridShowCommand, ShowGridExecute, ShowGridCanExecute);
             AddBinding(gridShow);
@@ -554,7 +551,7 @@ namespace CDSystem.Chart.NavigatorContextMenu {
                 CommandTarget = target
             };
 
-            cusorMenuItem = new MenuItem() {
+            cursorMenuItem = new MenuItem() {
                 Header = IoC.Get<IResourceService>().GetString("CT_CursorCoordinate"),
                 IsCheckable = true,
                 Command = ChartCustomCommands.CursorShowCommand,
@@ -575,14 +572,14 @@ namespace CDSystem.Chart.NavigatorContextMenu {
                 CommandTarget = target
             };
 
-            displayCurrentMarItem = new MenuItem() {
+            displayCurrentMenuItem = new MenuItem() {
                 Header = IoC.Get<IResourceService>().GetString("CT_SelectActiveCurveOnly"),//当前
                 Command = ChartCustomCommands.DisplayCurveCommand,
                 Visibility = Visibility.Collapsed,
                 CommandTarget = target
             };
 
-            displayAllMarItem = new MenuItem() {
+            displayAllMenuItem = new MenuItem() {
                 Header = IoC.Get<IResourceService>().GetString("CT_SelectAllCurves"),
                 Visibility = Visibility.Collapsed,
                 Command = ChartCustomCommands.DisplayAllCurveCommand,
@@ -664,11 +661,11 @@ namespace CDSystem.Chart.NavigatorContextMenu {
             staticMenuItems.Clear();
             staticMenuItems.Add(maxMenuItem);
             staticMenuItems.Add(fitItem);
-            staticMenuItems.Add(cusorMenuItem);
+            staticMenuItems.Add(cursorMenuItem);
             staticMenuItems.Add(gridMenuItem);
             staticMenuItems.Add(filterCurvesMenuItem);
-            staticMenuItems.Add(displayCurrentMarItem);
-            staticMenuItems.Add(displayAllMarItem);
+            staticMenuItems.Add(displayCurrentMenuItem);
+            staticMenuItems.Add(displayAllMenuItem);
             staticMenuItems.Add(legendMenuItem);
             staticMenuItems.Add(timeMenuItem);
             staticMenuItems.Add(volumeMenuItem);
@@ -692,12 +689,12 @@ namespace CDSystem.Chart.NavigatorContextMenu {
             // Check states are not kept in sync while the menu is closed; they are read back from
             // the models here on every opening.
             maxMenuItem.Visibility = _dataChange.GetShowState() ? Visibility.Visible : Visibility.Collapsed;
-            volumeMenuItem.IsChecked = (_model.BaseOnUnit == AxialXTypeEnum.Volume ? true : false);
-            timeMenuItem.IsChecked = (_model.BaseOnUnit == AxialXTypeEnum.Time ? true : false);
-            columnVolumeMenuItem.IsChecked = (_model.BaseOnUnit == AxialXTypeEnum.ColumnVolume ? true : false);
+            volumeMenuItem.IsChecked = _model.BaseOnUnit == AxialXTypeEnum.Volume;
+            timeMenuItem.IsChecked = _model.BaseOnUnit == AxialXTypeEnum.Time;
+            columnVolumeMenuItem.IsChecked = _model.BaseOnUnit == AxialXTypeEnum.ColumnVolume;
             gridMenuItem.IsChecked = _model.IsVisibleGrid;
             legendMenuItem.IsChecked = _model.LegendVisiable;
-            cusorMenuItem.IsChecked = _dataChange.GetCursorState();
+            cursorMenuItem.IsChecked = _dataChange.GetCursorState();
             bool result = _markModel.MarkItems.ToList().Exists(w => w.ShowLabel == "X:");//vertical marker is exist
             verticalMarkerMenuItem.IsChecked = result;
 
@@ -706,8 +703,8 @@ namespace CDSystem.Chart.NavigatorContextMenu {
             // FilterCurveExecute.
             filterCurvesMenuItem.IsChecked = _model.ConfigModels != null && _model.ConfigModels.Count > 0 ? _model.ConfigModels[0].IsCheckVisiable : false;
             if (filterCurvesMenuItem.IsChecked) {
-                displayCurrentMarItem.Visibility = Visibility.Visible;
-                displayAllMarItem.Visibility = Visibility.Visible;
+                displayCurrentMenuItem.Visibility = Visibility.Visible;
+                displayAllMenuItem.Visibility = Visibility.Visible;
             }
         }
         #endregion
@@ -717,7 +714,7 @@ namespace CDSystem.Chart.NavigatorContextMenu {
             Point currentPosition = e.GetPosition(plot);
             // Element menus are only built when the button is released at the same point where it
             // was pressed, so a right-drag does not open the menu.
-            if (mousePos == e.GetPosition(((Plotter)plot).CentralGrid)) {
+            if (mousePos == e.GetPosition(plot.CentralGrid)) {
                 // Every visual under the point is collected, not just the topmost one, so stacked
                 // chart elements can each contribute menu items.
                 hitResults.Clear();
@@ -791,7 +788,7 @@ namespace CDSystem.Chart.NavigatorContextMenu {
             // The position is stored in CentralGrid coordinates, which the viewport transform maps
             // to data coordinates. It is used both for the same-point check on release and for
             // placing the vertical marker.
-            mousePos = e.GetPosition(((Plotter)plot).CentralGrid);
+            mousePos = e.GetPosition(plot.CentralGrid);
         }
         List<DependencyObject> hitResults = new List<DependencyObject>();
 
@@ -804,7 +801,7 @@ namespace CDSystem.Chart.NavigatorContextMenu {
             if (isAddText) {
                 TextViewModel text = new TextViewModel();
                 text.TextContent = "<text>";
-                var positionCoordinate = e.GetPosition(((Plotter)plot).CentralGrid).ScreenToData(plot.Viewport.Transform);
+                var positionCoordinate = e.GetPosition(plot.CentralGrid).ScreenToData(plot.Viewport.Transform);
                 text.X = positionCoordinate.X;
                 text.Y = positionCoordinate.Y;
                 _dataModel.Texts.Add(text);
