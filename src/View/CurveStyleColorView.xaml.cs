@@ -48,7 +48,6 @@ namespace CDSystem.Chart.View
             var cd = new System.Windows.Forms.ColorDialog();
             if (cd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
-                DashStyle uu = leftSelectModel.LineStyle.LinePen.DashStyle;
                 leftSelectModel.LineStyle.Stroke = new SolidColorBrush(System.Windows.Media.Color.FromArgb(cd.Color.A, cd.Color.R, cd.Color.G, cd.Color.B));
                 colorButton.Background = leftSelectModel.LineStyle.Stroke;
             }

@@ -24,8 +24,8 @@ namespace CDSystem.Chart.View
         private ChartConfigViewModel _model;
 
         private string _viewText_CurveNames = CDSystem.Core.IoC.Get<IResourceService>().GetString("CT_CurveNames");
-        private string _viewText_Y_Axias = CDSystem.Core.IoC.Get<IResourceService>().GetString("CT_Y-Axias");
-        private string _viewText_X_Axias = CDSystem.Core.IoC.Get<IResourceService>().GetString("CT_X-Axias");
+        private string _viewText_Y_Axis = CDSystem.Core.IoC.Get<IResourceService>().GetString("CT_Y-Axias");
+        private string _viewText_X_Axis = CDSystem.Core.IoC.Get<IResourceService>().GetString("CT_X-Axias");
         private string _viewText_Curve = CDSystem.Core.IoC.Get<IResourceService>().GetString("CT_Curve");
         private string _viewText_CurveStyleAndColor = CDSystem.Core.IoC.Get<IResourceService>().GetString("CT_CurveStyleAndColor");
         private string _viewText_EditText = CDSystem.Core.IoC.Get<IResourceService>().GetString("CT_EditText");
@@ -64,12 +64,12 @@ namespace CDSystem.Chart.View
             TabItems.Add(timodel);
 
             timodel = new TabItemViewModel();
-            timodel.Header = _viewText_Y_Axias;
+            timodel.Header = _viewText_Y_Axis;
             timodel.Content = new YAxisView(_model.ConfigModels, _dataChange);
             TabItems.Add(timodel);
 
             timodel = new TabItemViewModel();
-            timodel.Header = _viewText_X_Axias;
+            timodel.Header = _viewText_X_Axis;
             timodel.Content = new XAxisView(_model, _dataChange);
             TabItems.Add(timodel);
 

@@ -32,11 +32,11 @@ namespace CDSystem.Chart.View
         /// <summary>
         /// Copies the picked note's text into the edit box; deselection leaves both untouched.
         /// </summary>
-        private void abcTexts_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        private void textsList_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             if (e.AddedItems == null || e.AddedItems.Count == 0) return;
             selectTextModel = (TextViewModel)(e.AddedItems[0]);
-            abcTextBox.Text = selectTextModel.TextContent;
+            editTextBox.Text = selectTextModel.TextContent;
         }
 
         /// <summary>
@@ -47,7 +47,7 @@ namespace CDSystem.Chart.View
         {
             if (selectTextModel != null)
             {
-                selectTextModel.TextContent = abcTextBox.Text;
+                selectTextModel.TextContent = editTextBox.Text;
             }
         }
 
@@ -59,7 +59,7 @@ namespace CDSystem.Chart.View
         {
             if(selectTextModel != null)
             { 
-                abcTextBox.Text = "";
+                editTextBox.Text = "";
                 model.Remove(selectTextModel);
             }
         }

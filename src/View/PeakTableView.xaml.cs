@@ -63,7 +63,7 @@ namespace CDSystem.Chart.View
             if (pv == null || string.IsNullOrEmpty(pv.PeaktableName)) return;
             PeakCaculateViewModel peakCaculate = _model.PeakCaculate.ToList().Find(w => w.PeakTableName == pv.PeaktableName);
             // Falls back to the default column set when no calculation carries that table name.
-            if (peakCaculate != null) peakColumns.ItemsSource = ((PeakCaculateViewModel)peakCaculate).PeakColumns;
+            if (peakCaculate != null) peakColumns.ItemsSource = peakCaculate.PeakColumns;
             else peakColumns.ItemsSource = PeakTableDefaultColumns.GetPeakColumns();
         }
 

@@ -17,7 +17,7 @@ namespace CDSystem.Chart.View
     /// </summary>
     public partial class SaveLayoutView :ICustomizeView,IChartLayout
     {
-        private readonly ObservableCollection<SaveLayoutViewModel> lstringes = new ObservableCollection<SaveLayoutViewModel>();
+        private readonly ObservableCollection<SaveLayoutViewModel> layouts = new ObservableCollection<SaveLayoutViewModel>();
         private CustomizeViewWindow ownWindow;
         private ChartConfigViewModel model;
         private IDataModelChange _dataChange;
@@ -42,7 +42,7 @@ namespace CDSystem.Chart.View
             if (string.IsNullOrEmpty(model.ConfigName))return;
             // Matching is by display name, not Id; entries with a duplicate name never reach the
             // list, so the first stored layout with that name is the one selected.
-            var result = lstringes.ToList().Find(w => w.Text == model.ConfigName);
+            var result = layouts.ToList().Find(w => w.Text == model.ConfigName);
             if (result != null)
             {
                 result.IsSelected = true;
@@ -74,7 +74,7 @@ namespace CDSystem.Chart.View
         #region private method
         private void Refresh()
         {
-            lstringes.Clear();
+            layouts.Clear();
             // Each handler loads only while its radio button is checked, so calling all three
             // still runs exactly one query, the one for the current filter.
             rbAllConfig_Click(null, null);
@@ -87,18 +87,18 @@ namespace CDSystem.Chart.View
         public void Save(ChartConfigViewModel vmodel)
         {
             // Nothing is applied when the list is empty or nothing is selected.
-            if (lstringes.Count == 0) return;
-            var serializeText = lstringes.ToList().Find(w=>w.IsSelected);
-            if (serializeText == null) return;
+            if (layouts.Count == 0) return;
+            var selectedLayout = layouts.ToList().Find(w=>w.IsSelected);
+            if (selectedLayout == null) return;
             // Reapplying the layout already in use is skipped, unless it was just overwritten, so
             // an overwrite of the current layout still reloads the chart.
-            if (serializeText.Text == vmodel.ConfigName&&!isSaveLayout) return;
-            var serializeModel = CurveConfigBll.GetCurveConfig(serializeText.Id);
+            if (selectedLayout.Text == vmodel.ConfigName&&!isSaveLayout) return;
+            var storedConfig = CurveConfigBll.GetCurveConfig(selectedLayout.Id);
             // The stored XML becomes a new ChartConfigViewModel; the name is taken from the
             // database row, not from the XML.
-            var chartModel = CommandViewModel.SerializeUnits.DeSerializeXml<ChartConfigViewModel>(serializeModel.Config);
+            var chartModel = CommandViewModel.SerializeUnits.DeSerializeXml<ChartConfigViewModel>(storedConfig.Config);
             
-            chartModel.ConfigName = serializeModel.ConfigName;
+            chartModel.ConfigName = storedConfig.ConfigName;
             _dataChange.RefreshConfig(chartModel);
             IsChangeSaveLayout = true;
             // The overwrite flag is cleared once a load happens, so a later Save of the same
@@ -118,7 +118,7 @@ namespace CDSystem.Chart.View
         private void BindingListBox(List<CurveConfig> configs)
         {
             // Each filter lists only its own layouts, so a null or empty result leaves the list empty.
-            lstringes.Clear();
+            layouts.Clear();
             if (configs == null||configs.Count ==0) return;
             SaveLayoutViewModel selected = null;
             foreach (var cc in configs)
@@ -133,16 +133,16 @@ namespace CDSystem.Chart.View
                 };
                 // Names are kept unique in the list; a later row with the same name as an earlier
                 // one is dropped, with its Id.
-                if (!lstringes.ToList().Exists(w => w.Text == cc.ConfigName))
+                if (!layouts.ToList().Exists(w => w.Text == cc.ConfigName))
                 {
-                    lstringes.Add(lay);
+                    layouts.Add(lay);
                     if (lay.Text == model.ConfigName) selected = lay;
                 }                 
             }
-            abcTexts.ItemsSource = lstringes;
+            layoutsList.ItemsSource = layouts;
             // The layout in use is selected; when it is not listed, the first entry is.
             if (selected != null) selected.IsSelected = true;
-            else abcTexts.SelectedIndex = 0;
+            else layoutsList.SelectedIndex = 0;
         }
 
         /// <summary>
@@ -186,18 +186,18 @@ namespace CDSystem.Chart.View
         /// </summary>
         private void deleteSelectedLayout_Click(object sender, RoutedEventArgs e)
         {
-            if (lstringes.Count == 0) return;
-            var serializeIndex = lstringes.Where(w => w.IsSelected).FirstOrDefault();
-            if (serializeIndex == null) return;
+            if (layouts.Count == 0) return;
+            var selectedLayout = layouts.Where(w => w.IsSelected).FirstOrDefault();
+            if (selectedLayout == null) return;
             // The row is deleted in the database before it leaves the list; the list is not
             // reloaded.
-            CurveConfigBll.DeleteCurveConfig(serializeIndex.Id);
-            lstringes.Remove(serializeIndex);
+            CurveConfigBll.DeleteCurveConfig(selectedLayout.Id);
+            layouts.Remove(selectedLayout);
         }
 
         private void useSelectedLayout_Click(object sender, RoutedEventArgs e)
         {
-            var item = lstringes.Where(w => w.IsSelected).FirstOrDefault();
+            var item = layouts.Where(w => w.IsSelected).FirstOrDefault();
             if (item == null) return;
             var id = item.Id;
             // Marks that the selected layout now holds the current model, so Save reloads it even

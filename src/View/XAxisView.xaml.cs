@@ -89,8 +89,8 @@ namespace CDSystem.Chart.View
             // parameter must be an integer string holding the enum value of the button; value is
             // parsed by name, so it must be a defined AxialXTypeEnum name or number.
             int k = int.Parse(parameter.ToString());
-            var gbu = (AxialXTypeEnum)Enum.Parse(typeof(AxialXTypeEnum), value.ToString());
-            return k == (int)gbu;          
+            var basis = (AxialXTypeEnum)Enum.Parse(typeof(AxialXTypeEnum), value.ToString());
+            return k == (int)basis;          
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

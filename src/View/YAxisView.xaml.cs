@@ -38,13 +38,13 @@ namespace CDSystem.Chart.View
             List<KeyValueAxis> axis = new List<KeyValueAxis>();
             axis.Add(new KeyValueAxis
             {
-                LengendText = "None"
+                LegendText = "None"
             });
             foreach (var curveConfig in _model)
             {
                 axis.Add(new KeyValueAxis
                 {
-                    LengendText = curveConfig.LegendText,
+                    LegendText = curveConfig.LegendText,
                     ViewModel = curveConfig
                 });
             }
@@ -117,7 +117,7 @@ namespace CDSystem.Chart.View
         private void ListBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             if (e.AddedItems == null || e.AddedItems.Count == 0) return;
-            abcGroubox.DataContext = e.AddedItems[0] as CurveLegendItemViewModel;
+            rangeGroupBox.DataContext = e.AddedItems[0] as CurveLegendItemViewModel;
         }
 
         #region ICustomizeView Members
@@ -147,14 +147,14 @@ namespace CDSystem.Chart.View
         /// </summary>
         private void leftAxisName_DropDownOpened(object sender, System.EventArgs e)
         {
-            var cancoiteItems = new List<CurveLegendItemViewModel>();
+            var leftItems = new List<CurveLegendItemViewModel>();
 
             foreach(var item in _model)
             {
                 // The curve chosen on the right is left out, so one curve cannot drive both axes.
-                if(item != (rightAxisName.SelectedValue as CurveLegendItemViewModel)) cancoiteItems.Add(item);
+                if(item != (rightAxisName.SelectedValue as CurveLegendItemViewModel)) leftItems.Add(item);
             }
-            leftAxisName.ItemsSource = cancoiteItems;
+            leftAxisName.ItemsSource = leftItems;
         }
 
         
@@ -165,14 +165,14 @@ namespace CDSystem.Chart.View
             List<KeyValueAxis> axis = new List<KeyValueAxis>();
             axis.Add(new KeyValueAxis
             {
-                LengendText = "None"
+                LegendText = "None"
             });
             foreach (var item in _model)
             {
                 if ( item != (leftAxisName.SelectedItem as CurveLegendItemViewModel))
                     axis.Add(new KeyValueAxis
                 {
-                    LengendText = item.LegendText,
+                    LegendText = item.LegendText,
                     ViewModel = item
                 });
             }
@@ -225,7 +225,7 @@ namespace CDSystem.Chart.View
 
     internal class KeyValueAxis
     {
-        public string LengendText { get; set; }
+        public string LegendText { get; set; }
         public CurveLegendItemViewModel ViewModel { get; set; }
     }
     #endregion
