@@ -21,7 +21,7 @@ namespace CDSystem.Chart.ViewModel
         /// </summary>
         public ChartConfigViewModel()
         {
-            // The collection must exist before the name toggles call GetCurveLengend, or the
+            // The collection must exist before the name toggles call GetCurveLegend, or the
             // foreach would throw.
             ConfigModels = new ObservableCollection<CurveLegendItemViewModel>();
         }
@@ -62,7 +62,7 @@ namespace CDSystem.Chart.ViewModel
                 isResultName = value;
                 // The legends are rebuilt before the notification is raised, so listeners already
                 // see the new text.
-                GetCurveLengend();
+                GetCurveLegend();
                 this.OnPropertyChanged("IsResultName");
             }
         }
@@ -76,7 +76,7 @@ namespace CDSystem.Chart.ViewModel
             set
             {
                 isChromaName = value;
-                GetCurveLengend();
+                GetCurveLegend();
                 this.OnPropertyChanged("IsChromaName");
             }
         }
@@ -90,7 +90,7 @@ namespace CDSystem.Chart.ViewModel
             set
             {
                 isCurveName = value;
-                GetCurveLengend();
+                GetCurveLegend();
                 this.OnPropertyChanged("IsCurveName");
             }
         }
@@ -99,7 +99,7 @@ namespace CDSystem.Chart.ViewModel
         /// Rebuilds each legend from the enabled name parts. With all three on, curve "UV1",
         /// channel "A" and result "R1" give "UV1_A_R1". With none on, the legend is empty.
         /// </summary>
-        private void GetCurveLengend()
+        private void GetCurveLegend()
         {
             foreach (var item in ConfigModels)
             {

@@ -167,13 +167,13 @@ namespace CDSystem.Chart.ViewModel
             {
                 isSelected = value;
                 // Thickness 1.5 normally, and 3 only when the curve is selected and IsBold is set.
-                double index = 1.5;
+                double thickness = 1.5;
                 if (value && IsBold)
-                    index = 3;
+                    thickness = 3;
 
                 if (lineStyle != null)
                 {
-                    lineStyle.StrokeThickness = index;
+                    lineStyle.StrokeThickness = thickness;
                     lineStyle.IsBold = isSelected;
                 }
                 this.OnPropertyChanged("IsSelected");

@@ -20,12 +20,12 @@ namespace CDSystem.Chart.ViewModel
         /// </summary>
         public int CurveId { get; set; }//PeakMethodConfig,Curve的id
         private string _curveName; //归属的曲线名
-        private string _calibartionFile; //校正文件名
+        private string _calibrationFile; //校正文件名
         /// <summary>
         /// LegendText is backed by this field and starts as an empty string rather than null, so
         /// concatenating it never fails.
         /// </summary>
-        private string _otherContent = "";
+        private string _legendText = "";
         /// <summary>
         /// Starts empty. PeakTableDefaultColumns.GetPeakColumns builds a fresh set of default
         /// columns.
@@ -52,10 +52,10 @@ namespace CDSystem.Chart.ViewModel
 
         public string LegendText //图例显示名称
         {
-            get { return _otherContent; }
+            get { return _legendText; }
             set
             {
-                _otherContent = value;
+                _legendText = value;
                 OnPropertyChanged("LegendText");
             }
         }
@@ -97,10 +97,10 @@ namespace CDSystem.Chart.ViewModel
         //校正文件名
         public string CalibarionFile
         {
-            get { return _calibartionFile; }
+            get { return _calibrationFile; }
             set
             {
-                _calibartionFile = value;
+                _calibrationFile = value;
                 OnPropertyChanged("CalibarionFile");
             }
         }
