@@ -75,20 +75,20 @@ namespace CDSystem.Chart
             this.Plotter.MouseDoubleClick += Plotter_MouseDoubleClick;
             mainAxesRange.XRange = new DisplayRange(0, 3);
             draggableLine = new DraggableVerticalMark(_verticalRange, arrow) { Value = markModel.MarkLinePosition };
-            Binding myMarkBondColorBinding1 = new Binding()
+            Binding markColorBinding = new Binding()
             {
                 Path = new PropertyPath("ConfigModel.LineStyle.Stroke"),
                 Source = markModel,
                 Mode = BindingMode.OneWay
             };
-            draggableLine.SetBinding(Shape.StrokeProperty, myMarkBondColorBinding1);
-            Binding myMarkBondLineBinding1 = new Binding()
+            draggableLine.SetBinding(Shape.StrokeProperty, markColorBinding);
+            Binding markPositionBinding = new Binding()
             {
                 Path = new PropertyPath("MarkLinePosition"),
                 Source = markModel,
                 Mode = BindingMode.TwoWay
             };
-            draggableLine.SetBinding(DraggableVerticalMark.ValueProperty, myMarkBondLineBinding1);
+            draggableLine.SetBinding(DraggableVerticalMark.ValueProperty, markPositionBinding);
             draggableLine.MarkerPositionChanged += DraggableLine_MarkerPositionChanged;
         }
 
@@ -425,7 +425,7 @@ namespace CDSystem.Chart
             Refresh();
             chartPlotter.NewLegendVisible = false;
             chartPlotter.LegendVisibility = Visibility.Collapsed;
-            this.lengListBox.DataContext = cmodel;
+            this.legendGrid.DataContext = cmodel;
             this.markListView.DataContext = markModel;
             FitToView();
             return true;
@@ -519,7 +519,7 @@ namespace CDSystem.Chart
 
         public Grid ListGrid
         {
-            get { return lengListBox; }
+            get { return legendGrid; }
         }
 
 
