@@ -1548,10 +1548,10 @@ namespace CDSystem.Chart
                     }
                     else
                     {
-                        var resultName = (SignalEnum)Enum.Parse(typeof(SignalEnum), parentCurveName);
+                        var signal = (SignalEnum)Enum.Parse(typeof(SignalEnum), parentCurveName);
                         double predictMax = 10;
                         double predictMin = 10;             
-                        switch (resultName)
+                        switch (signal)
                         {
                             case SignalEnum.CHROMA1:
                                 {

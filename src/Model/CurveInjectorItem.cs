@@ -89,7 +89,7 @@ namespace CDSystem.Chart.Model
         private bool isParent = false ;
 
         /// <summary>
-        /// Defaults to false. The shown code never sets it.
+        /// Defaults to false. Only the first curve, which owns the main plotter, sets it.
         /// </summary>
         public bool IsParent
         {
